@@ -1,0 +1,19 @@
+using System;
+using System.Threading.Tasks;
+using Zenrizo.BRAVITOR.Clients.Core.Messages;
+
+namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices
+{
+    public interface ICloseService
+    {
+        /// <summary>
+        /// Progress is reported through the busy-indicator info type.
+        /// </summary>
+        Task LogoutAsync(IProgress<ReaderBusyProgressInfo> progress);
+
+        /// <summary>
+        /// The returned bool reports the result of the removal.
+        /// </summary>
+        Task<bool> RemovePersistedCredentialsAsync();
+    }
+}

@@ -1,0 +1,14 @@
+using Zenrizo.BRAVITOR.Common.Core.ServerServices.Responses;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Zenrizo.BRAVITOR.Clients.Core.Messages
+{
+    /// <summary>
+    /// Overall login outcome; the member name Successfull is kept as it stands.
+    /// </summary>
+    public enum LoginStatus
+    {
+        Failed,
+        Successfull
+    }
+}
