@@ -5,8 +5,8 @@ using System.IO.Compression;
 using System.Linq;
 using System.Threading.Tasks;
 using Zenrizo.BRAVITOR.Common.Core.Bdb2FileHandling;
-using SharpCompress.Archive;
-using SharpCompress.Common;
+using SharpCompress.Archives;
+using SharpCompress.Readers;
 
 namespace Zenrizo.BRAVITOR.Common.Infrastructure
 {
@@ -58,7 +58,7 @@ namespace Zenrizo.BRAVITOR.Common.Infrastructure
             // The input must be seekable; the header bytes are skipped, not read.
             inputStream.Seek(bdb2HeaderHandler.HeaderLength, SeekOrigin.Begin);
 
-            using (var archive = ArchiveFactory.Open(inputStream, Options.KeepStreamsOpen))
+            using (var archive = ArchiveFactory.Open(inputStream, new ReaderOptions { LeaveStreamOpen = true }))
             {
                 var currentIndex = 0;
                 var entryCount = archive.Entries.Count();
@@ -66,14 +66,14 @@ namespace Zenrizo.BRAVITOR.Common.Infrastructure
                 {
                     // Checked before the output stream is requested, so a rejected entry writes
                     // nothing.
-                    if (!IsRelativePathWithinRoot(entry.FilePath))
+                    if (!IsRelativePathWithinRoot(entry.Key))
                     {
-                        throw new InvalidOperationException(string.Format("Archive entry '{0}' points outside the book folder.", entry.FilePath));
+                        throw new InvalidOperationException(string.Format("Archive entry '{0}' points outside the book folder.", entry.Key));
                     }
 
                     using (var entryStream = entry.OpenEntryStream())
                     {
-                        var destinationStream = await outputStreamFactory(entry.FilePath, bookId, bookVersion);
+                        var destinationStream = await outputStreamFactory(entry.Key, bookId, bookVersion);
                         try
                         {
                             await entryStream.CopyToAsync(destinationStream.Stream);
