@@ -230,6 +230,7 @@ namespace Zenrizo.BRAVITOR.Clients.Core
             // Tenant lookups go through the memory-cached provider. The shared provider serves as
             // the default tenant source.
             container.Register<ITenantProvider, MemoryCachedTenantProvider>();
+            container.Register<MemoryCachedTenantProvider, MemoryCachedTenantProvider>();
             container.Register<IDefaultTenantProvider, SharedTenantProvider>();
             container.Register<IOnlineTenantProvider, OnlineTenantProvider>();
             container.Register<IOfflineTenantService, OfflineTenantService>();

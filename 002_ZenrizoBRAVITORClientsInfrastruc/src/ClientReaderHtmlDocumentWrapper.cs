@@ -164,15 +164,15 @@ namespace Zenrizo.BRAVITOR.Clients.Infrastructure
         {
             switch (position)
             {
-                case DomPosition.BeforeHeadEnd:
+                case DomPosition.Head:
                     // Insertion happens wherever a matching tag is found, including every
                     // occurrence when the document has several.
                     this.htmlDoc = this.AppendChild(this.htmlDoc, "head", node);
                         break;
-                case DomPosition.AfterBodyStart:
+                case DomPosition.BodyTop:
                     this.htmlDoc = this.PrependChild(this.htmlDoc, "body", node);
                         break;
-                case DomPosition.BeforeEndOfBody:
+                case DomPosition.BodyBottom:
                     this.htmlDoc = this.AppendChild(this.htmlDoc, "body", node);
                         break;
                 default:

@@ -5,6 +5,8 @@ using Zenrizo.BRAVITOR.Clients.Core.Helpers;
 using Zenrizo.BRAVITOR.Clients.Core.Infrastructure;
 using Zenrizo.BRAVITOR.Clients.Core.Models.Application;
 using Zenrizo.BRAVITOR.Clients.Core.UI;
+using Zenrizo.BRAVITOR.Clients.Infrastructure.Localization;
+using Zenrizo.BRAVITOR.Common.Core.BookContent;
 using Zenrizo.BRAVITOR.Common.Core.PrettyDateTime;
 using Zenrizo.BRAVITOR.Common.Core.InteractiveAssessmentTranslations;
 using Zenrizo.Localization.Portable.Core;
@@ -77,52 +79,52 @@ namespace Zenrizo.BRAVITOR.Clients.Infrastructure
             // redirect work on the loaded document.
             documentWrapper.LoadHtmlDocument(htmlContent);
 
-            documentWrapper.AddCssElement(await bookResourceProvider.GetCssAsync());
+            documentWrapper.AddCssElement(await bookResourceProvider.GetCssAsync(), DomPosition.Head);
 
-            documentWrapper.AddScriptElement(await bookResourceProvider.GetJavaScriptAsync());
+            documentWrapper.AddScriptElement(await bookResourceProvider.GetJavaScriptAsync(), DomPosition.BodyBottom);
             string javascriptContent = await bookResourceProvider.GetJavascriptContentAsync();
             // The rights value is written into the script as decimal text, for example 3 becomes
             // "3". The placeholder spelling must match the script resource exactly, or the text
             // stays unchanged.
             javascriptContent = javascriptContent.Replace("<%DefaulAnnotationRights%>", defaultAnnotationRight.ToString());
 
-            documentWrapper.AddStringContent(javascriptContent);
+            documentWrapper.AddStringContent(javascriptContent, DomPosition.BodyBottom);
 
             // Each bracketed placeholder must match the template text exactly; an unmatched
             // placeholder is left in place and shown to the user as is.
             string annotatorTemplate = await bookResourceProvider.GetAnnotatorTemplateAsync();
-            annotatorTemplate = annotatorTemplate.Replace("[Highlight_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_Highlight_Text));
-            annotatorTemplate = annotatorTemplate.Replace("[Note_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_Note_Text));
-            annotatorTemplate = annotatorTemplate.Replace("[Add_Highlight_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_AddHighlightTooltip_Text));
-            annotatorTemplate = annotatorTemplate.Replace("[Add_Note_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_AddNoteTooltip_Text));
+            annotatorTemplate = annotatorTemplate.Replace("[Highlight_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.Highlight_Text));
+            annotatorTemplate = annotatorTemplate.Replace("[Note_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.Note_Text));
+            annotatorTemplate = annotatorTemplate.Replace("[Add_Highlight_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.AddHighlightTooltip_Text));
+            annotatorTemplate = annotatorTemplate.Replace("[Add_Note_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.AddNoteTooltip_Text));
             // The placeholder is spelled "Highligh" here and must stay in step with the template
             // resource.
-            annotatorTemplate = annotatorTemplate.Replace("[Expand_Highligh_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_ExpandHighlight_Text));
-            annotatorTemplate = annotatorTemplate.Replace("[Expand_Note_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_ExpandNote_Text));
+            annotatorTemplate = annotatorTemplate.Replace("[Expand_Highligh_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.ExpandHighlight_Text));
+            annotatorTemplate = annotatorTemplate.Replace("[Expand_Note_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.ExpandNote_Text));
 
-            documentWrapper.AddStringContent(annotatorTemplate);
+            documentWrapper.AddStringContent(annotatorTemplate, DomPosition.BodyBottom);
 
             string displayAnnotationTemplate = await bookResourceProvider.GetDisplayAnnotationTemplateAsync();
-            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Added_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_Added_Text));
-            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[By_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_By_Text));
-            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[JustNow_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_JustNow_Text));
-            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Private_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_Private_Text));
-            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Position_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_Position_Text));
-            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Public_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_Public_Text));
-            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Public_Notes_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_PublicNotes_Text));
+            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Added_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.Added_Text));
+            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[By_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.By_Text));
+            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[JustNow_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.JustNow_Text));
+            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Private_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.Private_Text));
+            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Position_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.Position_Text));
+            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Public_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.Public_Text));
+            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Public_Notes_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.PublicNotes_Text));
             // The placeholder and the localization id differ in name; only the bracketed text has
             // to match the template.
-            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Appear_To_All_Users_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_AppearCourseToAllUsers_Text));
-            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Save_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_Save_Text));
-            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Cancel_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_Cancel_Text));
-            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Delete_Text]", localizationProvider.GetText(LocalizationIds.JavaScript_Delete_Text));
+            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Appear_To_All_Users_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.AppearCourseToAllUsers_Text));
+            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Save_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.Save_Text));
+            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Cancel_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.Cancel_Text));
+            displayAnnotationTemplate = displayAnnotationTemplate.Replace("[Delete_Text]", localizationProvider.GetText(LocalizationKeys.JavaScript.Delete_Text));
 
-            documentWrapper.AddStringContent(displayAnnotationTemplate);
+            documentWrapper.AddStringContent(displayAnnotationTemplate, DomPosition.BodyBottom);
 
             // The translation JSON is added as script elements, so the pretty time and assessment
             // scripts can read texts in the user's language.
-            documentWrapper.AddScriptElement(prettyTimeTranslationsProvider.GetTranslationsAsJson());
-            documentWrapper.AddScriptElement(interactiveAssessmentTranslationProvider.GetTranslationsAsJson());
+            documentWrapper.AddScriptElement(prettyTimeTranslationsProvider.GetTranslationsAsJson(), DomPosition.BodyBottom);
+            documentWrapper.AddScriptElement(interactiveAssessmentTranslationProvider.GetTranslationsAsJson(), DomPosition.BodyBottom);
 
             // Use the absolute URI, in order to ensure that the resources are searched in the correct directory.
             // Using the relative URI leads to a search in the local directory of the HTML document location and does not find the image references.

@@ -9,7 +9,7 @@ namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices
         /// <summary>
         /// Progress is reported through the busy-indicator info type.
         /// </summary>
-        Task LogoutAsync(IProgress<ReaderBusyProgressInfo> progress);
+        Task LogoutAsync(IProgress<ReaderBusyProgressInfo> progress = null);
 
         /// <summary>
         /// The returned bool reports the result of the removal.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Zenrizo.BRAVITOR.Common.Core.BookContent.TableOfContent;
 using Zenrizo.BRAVITOR.Common.Core.Search.Models;
 
 namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices

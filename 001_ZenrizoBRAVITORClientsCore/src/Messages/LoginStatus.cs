@@ -1,4 +1,3 @@
-using Zenrizo.BRAVITOR.Common.Core.ServerServices.Responses;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Zenrizo.BRAVITOR.Clients.Core.Messages

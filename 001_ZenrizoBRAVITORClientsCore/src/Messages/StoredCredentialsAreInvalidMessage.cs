@@ -1,4 +1,3 @@
-using Zenrizo.BRAVITOR.Clients.Core.Membership;
 
 namespace Zenrizo.BRAVITOR.Clients.Core.Messages
 {

@@ -5,6 +5,7 @@ using Zenrizo.BRAVITOR.Clients.Core.Models.Application;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using ITimer = Zenrizo.BRAVITOR.Clients.Core.Infrastructure.ITimer;
 
 namespace Zenrizo.BRAVITOR.Clients.Core.BackgroundWork.Internal
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal.Interfaces;
 using Zenrizo.BRAVITOR.Clients.Core.Models.Application;
 using Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal.Interfaces;
 

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Zenrizo.BRAVITOR.Clients.Core.BackgroundWork;
 using Zenrizo.BRAVITOR.Clients.Core.BackgroundWork.Internal.Jobs;
 using Zenrizo.BRAVITOR.Clients.Core.Exceptions;
-using Zenrizo.BRAVITOR.Clients.Core.Extensions;
 using Zenrizo.BRAVITOR.Clients.Core.Infrastructure;
 using Zenrizo.BRAVITOR.Clients.Core.Models.BookInfo.Internal;
 using Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal.Interfaces;

@@ -1,4 +1,3 @@
-using Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal.Interfaces;
 using Zenrizo.BRAVITOR.Clients.Core.Exceptions;
 using Zenrizo.BRAVITOR.Clients.Core.Infrastructure;
 using Zenrizo.BRAVITOR.Clients.Core.WebServiceClients.Internal.Interfaces;

@@ -5,6 +5,7 @@ using Zenrizo.BRAVITOR.Clients.Core.Models.Application;
 using Zenrizo.BRAVITOR.Clients.Core.Models.Application.Internal;
 using Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal.Interfaces;
 using Zenrizo.BRAVITOR.Clients.Core.OnlineServices.Internal.Interfaces;
+using Zenrizo.BRAVITOR.Clients.Core.Tenants;
 using System.Threading.Tasks;
 
 namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal
@@ -23,6 +24,7 @@ namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal
         private readonly IMemoryStorage memoryStorage;
         private readonly IOfflineConfigurationProvider offlineConfigurationProvider;
         private readonly IOnlineConfigurationProvider onlineConfigurationProvider;
+        private readonly MemoryCachedTenantProvider tenantProvider;
 
         public HybridConfigurationProvider(
             IOnlineConfigurationProvider onlineConfigurationProvider,
@@ -30,7 +32,8 @@ namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal
             IOfflineConfigurationProvider offlineConfigurationProvider,
             DiscoveryServiceConfiguration discoveryServiceConfiguration,
             ILogger logger,
-            IDefaultConfigurationProvider defaultConfigurationProvider)
+            IDefaultConfigurationProvider defaultConfigurationProvider,
+            MemoryCachedTenantProvider tenantProvider)
         {
             this.onlineConfigurationProvider = onlineConfigurationProvider;
             this.memoryStorage = memoryStorage;
@@ -38,6 +41,7 @@ namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal
             this.discoveryServiceConfiguration = discoveryServiceConfiguration;
             this.logger = logger;
             this.defaultConfigurationProvider = defaultConfigurationProvider;
+            this.tenantProvider = tenantProvider;
         }
 
         /// <summary>
@@ -80,6 +84,9 @@ namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal
         /// </summary>
         public async Task LoadConfigurationAsync()
         {
+            // The tenant is cached first, because every request, the configuration request too,
+            // sends it.
+            await this.tenantProvider.InitializeAsync().ConfigureAwait(false);
             ConfigurationData configuration = await this.GetConfigurationFromOfflineStorageAsync().ConfigureAwait(false);
             if (configuration == null)
             {

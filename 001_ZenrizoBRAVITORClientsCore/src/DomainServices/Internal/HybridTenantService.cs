@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using System.Linq;
-using Zenrizo.BRAVITOR.Clients.Core.DataConsistence.Interfaces;
 using Zenrizo.BRAVITOR.Clients.Core.MemoryStorage;
 using Zenrizo.BRAVITOR.Clients.Core.Models.Application;
 using Zenrizo.BRAVITOR.Clients.Core.Models.Application.Internal;

@@ -4,7 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using Zenrizo.BRAVITOR.Clients.Core.Models.BookInfo;
 
-namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal
+namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal.Interfaces
 {
     /// <summary>
     /// Additional book files cached per user and book, kept for reading without a network.

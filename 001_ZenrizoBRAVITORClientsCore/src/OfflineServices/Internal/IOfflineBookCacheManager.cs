@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 
-namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal
+namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal.Interfaces
 {
     /// <summary>
     /// Keeps the local book cache bounded by evicting the books accessed longest ago.

@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using Zenrizo.BRAVITOR.Clients.Core.Models.BookInfo.Internal;
 
-namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal
+namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal.Interfaces
 {
     /// <summary>
     /// License list cached per user so license checks still work without a network.

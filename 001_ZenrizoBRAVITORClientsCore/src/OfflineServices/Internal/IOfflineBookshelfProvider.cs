@@ -2,7 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using Zenrizo.BRAVITOR.Clients.Core.Models.BookInfo;
 
-namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal
+namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal.Interfaces
 {
     /// <summary>
     /// Per-user bookshelf snapshot saved from the server for offline display.

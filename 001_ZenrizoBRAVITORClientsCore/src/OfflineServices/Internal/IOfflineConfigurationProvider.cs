@@ -2,7 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using Zenrizo.BRAVITOR.Clients.Core.Models.Application.Internal;
 
-namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal
+namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal.Interfaces
 {
     /// <summary>
     /// Server configuration cached on the device; Remove clears it so it will be fetched again.

@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using Zenrizo.BRAVITOR.Clients.Core.Models.UserInfo;
 
-namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal
+namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal.Interfaces
 { 
     /// <summary>
     /// Offline check that this device hardware id is among the user's activated devices.

@@ -2,7 +2,7 @@ using Zenrizo.BRAVITOR.Clients.Core.Models.Application;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 
-namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal
+namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal.Interfaces
 {
     /// <summary>
     /// Device-local user settings stored per user name.

@@ -2,7 +2,7 @@ using Zenrizo.BRAVITOR.Clients.Core.Messages;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 
-namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal
+namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal.Interfaces
 {
     /// <summary>
     /// Checks credentials against locally stored data when the server cannot be reached.

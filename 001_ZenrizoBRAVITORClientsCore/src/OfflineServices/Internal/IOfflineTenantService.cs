@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Zenrizo.BRAVITOR.Clients.Core.Models.Application;
 using Zenrizo.BRAVITOR.Clients.Core.Models.Application.Internal;
 
-namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal
+namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal.Interfaces
 {
     /// <summary>
     /// Local tenant styles; call InitializeAsync before reading them.

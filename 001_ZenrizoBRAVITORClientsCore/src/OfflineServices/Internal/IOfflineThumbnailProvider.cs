@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 
-namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal
+namespace Zenrizo.BRAVITOR.Clients.Core.OfflineServices.Internal.Interfaces
 {
     /// <summary>
     /// Offline thumbnail bytes keyed by book id.

@@ -86,7 +86,7 @@ namespace Zenrizo.BRAVITOR.Clients.Core.OnlineServices.Internal
 				// Credentials go as user name and password with a null token argument, the reverse
 				// of the session-token call below.
 				return await serviceClient.TryGetFromFallbackServerAsync<GetBookshelfResponse>
-					(configurationProvider.GetWebServiceConfiguration().FallbackBookShelfUrl, null, authenticationToken.UserName, authenticationToken.Password)
+					(configurationProvider.GetWebServiceConfiguration().FallbackBookShelfUrl, null, authenticationToken.UserName, authenticationToken.Password, null)
 					.ConfigureAwait(false);
 			}
 			// Reached only when no current credentials exist; the saved session token is the
@@ -96,7 +96,7 @@ namespace Zenrizo.BRAVITOR.Clients.Core.OnlineServices.Internal
 			// Both null and empty tokens are skipped; only a non-empty token is sent.
 			if (persistedUserSession?.AuthenticationToken != null && !string.IsNullOrEmpty(persistedUserSession.AuthenticationToken))
 			{
-				return await serviceClient.TryGetFromFallbackServerAsync<GetBookshelfResponse>(configurationProvider.GetWebServiceConfiguration().FallbackBookShelfUrl, persistedUserSession.AuthenticationToken).ConfigureAwait(false);
+				return await serviceClient.TryGetFromFallbackServerAsync<GetBookshelfResponse>(configurationProvider.GetWebServiceConfiguration().FallbackBookShelfUrl, persistedUserSession.AuthenticationToken, null, null, null).ConfigureAwait(false);
 			}
 			return null;
 		}

@@ -72,7 +72,7 @@ namespace Zenrizo.BRAVITOR.Clients.Core.Storage.Internal
             // JSON text is encoded as UTF-8 before encryption, which must match the UTF-8 decoding
             // passed in LoadAsync.
             Func<string, Task<byte[]>> encryptionMethod = (s) => userMachineSpecificCrypter.EncryptAsync(userName, systemHardwareId, Encoding.UTF8.GetBytes(s));
-            await encryptedJsonFileDataStorageBase.SaveAsync<T>(filePath, encryptionMethod, data).ConfigureAwait(false);
+            await encryptedJsonFileDataStorageBase.SaveAsync(filePath, encryptionMethod, data).ConfigureAwait(false);
         }
 
         private string GetStorageFilePath(string userName)

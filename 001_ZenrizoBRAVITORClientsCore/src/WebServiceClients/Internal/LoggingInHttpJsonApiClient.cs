@@ -48,7 +48,7 @@ namespace Zenrizo.BRAVITOR.Clients.Core.WebServiceClients.Internal
 
             // Only tokens from the main server are stored. Responses from any other server never
             // change the stored token.
-            if (calledServer == CalledServer.Main)
+            if (calledServer == CalledServer.Standard)
             {
                 string authenticationToken = GetAuthenticationTokenFromResponse(response);
                 // A response without the header gives an empty string, so the token stored earlier
