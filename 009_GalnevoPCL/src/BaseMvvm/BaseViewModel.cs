@@ -14,7 +14,7 @@ namespace Galnevo.PCL.BaseMvvm
         
         public virtual void Dispose() { }
 
-        public void NavigateToView(Enum view, BaseArguments param, bool withoutHistory = false, bool clearNavigationStack = false)
+        public void NavigateToView(Enum view, BaseArguments param = null, bool withoutHistory = false, bool clearNavigationStack = false)
         {
             if (ViewNavigator == null)
                 throw new Exception("Developer, set the viewnavigator in your basemvvm.");

@@ -165,7 +165,7 @@ namespace Galnevo.PCL.Infrastructure
             onlineReading.CurrentlySharedBookIds = currentlySharedBookIds;
         }
 
-        public void RemoveBook(BookshelfBook bookshelfBook, bool ignoreExtractedData)
+        public void RemoveBook(BookshelfBook bookshelfBook, bool ignoreExtractedData = false)
         {
             // The string overload already drops the id from the shared list, so this second
             // removal finds nothing to remove.

@@ -11,8 +11,8 @@ namespace Galnevo.PCL.Infrastructure
 		public bool DevelopmentModeIsActive => false;
 
 		/// <summary>
-		/// The environment is always Mt.
+		/// The environment is always DEV, whose addresses are this machine.
 		/// </summary>
-		public BravitorEnvironment CurrentEnvironment => BravitorEnvironment.Mt;
+		public BravitorEnvironment CurrentEnvironment => BravitorEnvironment.DEV;
 	}
 }

@@ -108,7 +108,7 @@ namespace Galnevo.PCL.ViewModels
             // earlier stored value.
             memoryStorage.AddOrUpdate("ActivationStatus", result);
 
-            if (result != DeviceActivationStatus.Success)
+            if (result != DeviceActivationStatus.Activated)
             {
               OnDeviceReplaceError();
             }

@@ -141,9 +141,9 @@ namespace Galnevo.PCL.ViewModels
 
                 var loginResult =
                     await loginService.LoginAsync(username.Trim(), password, keepUserLoggedIn);
-                // Login counts as successful only on a non-null result with status Successful; a
-                // null result is reported to the failure handler as Undefined.
-                if (loginResult != null && loginResult.Status == LoginStatus.Successful)
+                // Login counts as successful only on a non-null result with status Successfull; a
+                // null result is reported to the failure handler as Unknown.
+                if (loginResult != null && loginResult.Status == LoginStatus.Successfull)
                 {
                     // These flags are written before device activation, so they stay set even if
                     // activation later fails or returns an unhandled status.
@@ -156,8 +156,8 @@ namespace Galnevo.PCL.ViewModels
                         // Clearing the back stack keeps the user from navigating back to the login
                         // screen.
                         NavigateToView(GalnevoViews.Bookshelf,
-                            clearCurrentBackStack: true,
-                            removeForwardOccurrences: true);
+                            withoutHistory: true,
+                            clearNavigationStack: true);
                         waitDialog.HideWait();
                     }
                     else
@@ -171,7 +171,7 @@ namespace Galnevo.PCL.ViewModels
                 }
                 else if (_onLoginFailed != null)
                 {
-                    _onLoginFailed(loginResult == null ? LoginErrorType.Undefined : loginResult.ErrorType);
+                    _onLoginFailed(loginResult == null ? LoginErrorType.Unknown : loginResult.ErrorType);
                     waitDialog.HideWait();
                 }
             }
@@ -181,7 +181,7 @@ namespace Galnevo.PCL.ViewModels
                 // event throws.
                 waitDialog.HideWait();
                 // handled as unspecified login error
-                _onLoginFailed(LoginErrorType.Undefined);
+                _onLoginFailed(LoginErrorType.Unknown);
 
                 ServiceLocator.Container.GetInstance<ICrashReportManager>().SendException(e);
             }
@@ -195,7 +195,7 @@ namespace Galnevo.PCL.ViewModels
             switch (deviceActivationStatus)
             {
                 case DeviceActivationStatus.Activated:
-                case DeviceActivationStatus.AlreadyActivated:
+                case DeviceActivationStatus.LimitReachedDeactivationOfOtherRequired:
                     // Activation alone is not enough; online reading needs either the main server
                     // or the fallback server to be reachable.
                     if (serverConnectionStateProvider.CanConnectToServer ||
@@ -208,18 +208,18 @@ namespace Galnevo.PCL.ViewModels
                     {
                         // _onLoginFailed has no default handler, so this call throws if nothing is
                         // subscribed.
-                        _onLoginFailed(LoginErrorType.UnableToActivateDevice);
+                        _onLoginFailed(LoginErrorType.UnableToCheckPassword);
                     }
 
                     waitDialog.HideWait();
                     break;
-                case DeviceActivationStatus.OfflineAllowed:
+                case DeviceActivationStatus.ActivationFailed:
                     // activation not possible. 
                     sessionService.SetOnlineReadingSessionMode(false);
                     // Clearing the back stack keeps the user from navigating back to the login
                     // screen.
-                    NavigateToView(GalnevoViews.Bookshelf, clearCurrentBackStack: true,
-                        removeForwardOccurrences: true);
+                    NavigateToView(GalnevoViews.Bookshelf, withoutHistory: true,
+                        clearNavigationStack: true);
                     waitDialog.HideWait();
                     break;
                 // Other statuses neither navigate nor hide the wait dialog.

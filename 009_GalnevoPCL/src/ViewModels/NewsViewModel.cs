@@ -6,7 +6,6 @@ using Zenrizo.BRAVITOR.Clients.Core.Infrastructure;
 using Zenrizo.BRAVITOR.Clients.Core.Models.Application;
 using Zenrizo.BRAVITOR.Common.Core.PrettyDateTime;
 using Galnevo.PCL.BaseMvvm;
-using Galnevo.PCL.Exceptions;
 using Galnevo.PCL.Infrastructure;
 using Galnevo.PCL.Parameters;
 

@@ -10,8 +10,8 @@ namespace Galnevo.PCL.ViewModels
     using Zenrizo.BRAVITOR.Clients.Core.Models.Application;
     using Zenrizo.BRAVITOR.Clients.Core.Models.BookInfo;
     using Zenrizo.BRAVITOR.Clients.Core.Models.UserContent;
+    using Zenrizo.BRAVITOR.Common.Core.Consts;
     using Zenrizo.BRAVITOR.Common.Core.BookContent;
-    using Zenrizo.BRAVITOR.Common.Core.Extensions;
     using Zenrizo.BRAVITOR.Common.Core.NotesValidation;
     using Zenrizo.BRAVITOR.Common.Core.PrettyDateTime;
     using Zenrizo.BRAVITOR.Common.Core.Search.Models;
@@ -679,7 +679,7 @@ namespace Galnevo.PCL.ViewModels
                     // The chapter number is stored in the user context before the HTML is fetched,
                     // so if fetching fails the context already points at the new chapter.
                     this.CurrentChapter = chapter;
-                    var bookContent = await this.localizedBookContentProvider.GetChapterHtmlForDisplayAsync(chapter);
+                    var bookContent = await this.localizedBookContentProvider.GetChapterHtmlForDisplayAsync(chapter, AnnotationRightsNames.Parse(this.userContextFactory().User.DefaultAnnotationRight));
 
                     // A fresh semaphore per call, so each chapter load waits only for its own
                     // bridge initialization and never for an earlier load's release.
