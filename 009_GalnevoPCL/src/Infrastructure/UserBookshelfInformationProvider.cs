@@ -287,9 +287,9 @@ namespace Galnevo.PCL.Infrastructure
 					bookstem.Books = bookstem.Books.OrderByDescending(s => s.ShortName).ToList();
 				}
 
-				// Union removes duplicates by reference equality unless Bookstem overrides Equals.
+				// Bookstems are merged by id, so one listed in several categories shows once.
 				// For the "All" category, on the first pass it is merged with itself.
-				orderedUserBookshelfInformation.Categories[0].Bookstems = orderedUserBookshelfInformation.Categories[0].Bookstems.Union(category.Bookstems).ToList();
+				orderedUserBookshelfInformation.Categories[0].Bookstems = orderedUserBookshelfInformation.Categories[0].Bookstems.UnionBy(category.Bookstems, bookstem => bookstem.Id).ToList();
 			}
 
 			// Re-sorts the merged list, because the concatenation across categories is not ordered
