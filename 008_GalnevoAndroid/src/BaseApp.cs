@@ -6,18 +6,11 @@ using Android.Runtime;
 using Zenrizo.BRAVITOR.Clients.Core;
 using Zenrizo.BRAVITOR.Clients.Core.BackgroundWork;
 using Zenrizo.BRAVITOR.Common.Core;
-using Zenrizo.BRAVITOR.Common.Core.Json;
 using Zenrizo.BRAVITOR.Crypto;
 using Galnevo.Android.Infrastructure;
-using Galnevo.Android.Receivers;
-using Galnevo.PCL.CMSApi;
-using Galnevo.PCL.Database;
 using Galnevo.PCL.Infrastructure;
 using System.Threading.Tasks;
-using Zenrizo.BRAVITOR.Clients.Core.ServerApi;
-using Zenrizo.BRAVITOR.Clients.Core.Settings;
 using Galnevo.PCL;
-using Galnevo.PCL.RedAPI;
 using Ninject;
 
 namespace Galnevo.Android

@@ -61,6 +61,9 @@ namespace Galnevo.Android
 			// aapt resource value: 0x7f040000
 			public const int fadeIn = 2130968576;
 			
+			// aapt resource value: 0x7f040001
+			public const int bookshelf_cover_fadein = 2130968577;
+			
 			static Animation()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -461,6 +464,42 @@ namespace Galnevo.Android
 			
 			// aapt resource value: 0x7f020035
 			public const int world = 2130837557;
+			
+			// aapt resource value: 0x7f020036
+			public const int IconActionBarBookshelfLayout = 2130837558;
+			
+			// aapt resource value: 0x7f020037
+			public const int IconActionBarBookshelfLayoutGard = 2130837559;
+			
+			// aapt resource value: 0x7f020038
+			public const int btn_book_dots = 2130837560;
+			
+			// aapt resource value: 0x7f020039
+			public const int down = 2130837561;
+			
+			// aapt resource value: 0x7f02003a
+			public const int ic_chevron_down = 2130837562;
+			
+			// aapt resource value: 0x7f02003b
+			public const int ic_chevron_up = 2130837563;
+			
+			// aapt resource value: 0x7f02003c
+			public const int ic_download = 2130837564;
+			
+			// aapt resource value: 0x7f02003d
+			public const int ic_downloading = 2130837565;
+			
+			// aapt resource value: 0x7f02003e
+			public const int icon_file = 2130837566;
+			
+			// aapt resource value: 0x7f02003f
+			public const int icon_folder = 2130837567;
+			
+			// aapt resource value: 0x7f020040
+			public const int tab_button_active = 2130837568;
+			
+			// aapt resource value: 0x7f020041
+			public const int up = 2130837569;
 			
 			static Drawable()
 			{
@@ -871,6 +910,210 @@ namespace Galnevo.Android
 			
 			public const int webview_webview = 2131427525;
 			
+			public const int Additional_Files_ListView = 2131427526;
+			
+			public const int ArrowImageView = 2131427527;
+			
+			public const int BookInfo_Abstract = 2131427528;
+			
+			public const int BookInfo_Author = 2131427529;
+			
+			public const int BookInfo_Identifier = 2131427530;
+			
+			public const int BookInfo_Title = 2131427531;
+			
+			public const int BookInfo_Version = 2131427532;
+			
+			public const int BottomDetailSection = 2131427533;
+			
+			public const int HighlightDate = 2131427534;
+			
+			public const int HighlightHint = 2131427535;
+			
+			public const int HighlightText = 2131427536;
+			
+			public const int Intro_Fragment = 2131427537;
+			
+			public const int Login_KeepSignedInCheckbox = 2131427538;
+			
+			public const int Login_Language = 2131427539;
+			
+			public const int Login_Language_Chinese_CN = 2131427540;
+			
+			public const int Login_Language_French_FR = 2131427541;
+			
+			public const int Login_Language_German_DE = 2131427542;
+			
+			public const int Login_Language_Japanese_JP = 2131427543;
+			
+			public const int Login_Language_Portuguese_BR = 2131427544;
+			
+			public const int Login_Language_Spanish_ES = 2131427545;
+			
+			public const int Login_Password = 2131427546;
+			
+			public const int Login_Username = 2131427547;
+			
+			public const int Newsfeed_Fragment = 2131427548;
+			
+			public const int SideBar_Close = 2131427549;
+			
+			public const int TitleTextField = 2131427550;
+			
+			public const int TrashCanBin = 2131427551;
+			
+			public const int action_download = 2131427552;
+			
+			public const int action_import = 2131427553;
+			
+			public const int action_open = 2131427554;
+			
+			public const int action_remove = 2131427555;
+			
+			public const int action_stop_download = 2131427556;
+			
+			public const int body = 2131427557;
+			
+			public const int book_shelf_action_about = 2131427558;
+			
+			public const int book_shelf_action_help = 2131427559;
+			
+			public const int book_shelf_action_layout = 2131427560;
+			
+			public const int book_shelf_action_logout = 2131427561;
+			
+			public const int book_shelf_action_news = 2131427562;
+			
+			public const int book_shelf_action_settings = 2131427563;
+			
+			public const int book_shelf_action_sort = 2131427564;
+			
+			public const int bookmarksPanelCloseButton = 2131427565;
+			
+			public const int bookmarksSidePanelListView = 2131427566;
+			
+			public const int buttonClassmate = 2131427567;
+			
+			public const int buttonPersonal = 2131427568;
+			
+			public const int buttonTrainer = 2131427569;
+			
+			public const int cover = 2131427570;
+			
+			public const int cover_overlay = 2131427571;
+			
+			public const int cover_pre = 2131427572;
+			
+			public const int currently_reading = 2131427573;
+			
+			public const int dots = 2131427574;
+			
+			public const int drmInfoBullet1 = 2131427575;
+			
+			public const int drmInfoBullet2 = 2131427576;
+			
+			public const int drm_activate_online_mode = 2131427577;
+			
+			public const int drm_config_list = 2131427578;
+			
+			public const int drm_device_item_delete = 2131427579;
+			
+			public const int drm_device_item_title = 2131427580;
+			
+			public const int drm_info_fragment = 2131427581;
+			
+			public const int drm_more_info_fragment = 2131427582;
+			
+			public const int emailText = 2131427583;
+			
+			public const int emptyBookshelfHintTextView = 2131427584;
+			
+			public const int emptyBookshelfWelcomeHeaderTextView = 2131427585;
+			
+			public const int errorEmail = 2131427586;
+			
+			public const int errorPassword = 2131427587;
+			
+			public const int expandCollapseBookmarkToggleButton = 2131427588;
+			
+			public const int expandCollapseToggle = 2131427589;
+			
+			public const int expand_collapse_toggle_button = 2131427590;
+			
+			public const int fade = 2131427591;
+			
+			public const int fileList_fileName = 2131427592;
+			
+			public const int fileList_image = 2131427593;
+			
+			public const int fileList_listView = 2131427594;
+			
+			public const int fileList_okButton = 2131427595;
+			
+			public const int gridViewBooks = 2131427596;
+			
+			public const int hybridWebView = 2131427597;
+			
+			public const int imageHiddenCovers = 2131427598;
+			
+			public const int imageView_downloadState = 2131427599;
+			
+			public const int listViewBooks = 2131427600;
+			
+			public const int newsFeed_date = 2131427601;
+			
+			public const int newsFeed_entryTitle = 2131427602;
+			
+			public const int newsFeed_loading = 2131427603;
+			
+			public const int newsFeed_newsList = 2131427604;
+			
+			public const int newsFeed_offline = 2131427605;
+			
+			public const int passwordText = 2131427606;
+			
+			public const int passwordTextView = 2131427607;
+			
+			public const int progress = 2131427608;
+			
+			public const int progress_state = 2131427609;
+			
+			public const int settingsClearCache = 2131427610;
+			
+			public const int settingsErrorReporting = 2131427611;
+			
+			public const int settingsErrorReportingDescription = 2131427612;
+			
+			public const int settingsLearnMore = 2131427613;
+			
+			public const int sidePanelCloseButton = 2131427614;
+			
+			public const int sidepanel_book_listview = 2131427615;
+			
+			public const int sidepanel_clear_search_image_view = 2131427616;
+			
+			public const int sidepanel_close_view = 2131427617;
+			
+			public const int sidepanel_listview = 2131427618;
+			
+			public const int sidepanel_notes_listview = 2131427619;
+			
+			public const int sidepanel_search_button = 2131427620;
+			
+			public const int sidepanel_search_edit_view = 2131427621;
+			
+			public const int sidepanel_search_progressbar = 2131427622;
+			
+			public const int sidepanel_search_tabbar_buch_button = 2131427623;
+			
+			public const int sidepanel_search_tabbar_notizen_button = 2131427624;
+			
+			public const int subtitle = 2131427625;
+			
+			public const int title = 2131427626;
+			
+			public const int usernameText = 2131427627;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1062,12 +1305,118 @@ namespace Galnevo.Android
 			// aapt resource value: 0x7f030033
 			public const int WebViewScreen = 2130903091;
 			
+			// aapt resource value: 0x7f030034
+			public const int Activity_Splash = 2130903092;
+			
+			// aapt resource value: 0x7f030035
+			public const int DRMServiceInfo = 2130903093;
+			
+			// aapt resource value: 0x7f030036
+			public const int Reader_Highlights_Child = 2130903094;
+			
+			// aapt resource value: 0x7f030037
+			public const int Reader_Highlights_Parent = 2130903095;
+			
+			// aapt resource value: 0x7f030038
+			public const int SettingsView = 2130903096;
+			
+			// aapt resource value: 0x7f030039
+			public const int StartScreen = 2130903097;
+			
+			// aapt resource value: 0x7f03003a
+			public const int aboutGalnevo = 2130903098;
+			
+			// aapt resource value: 0x7f03003b
+			public const int book_category_dropdown_item = 2130903099;
+			
+			// aapt resource value: 0x7f03003c
+			public const int book_category_item = 2130903100;
+			
+			// aapt resource value: 0x7f03003d
+			public const int book_cell = 2130903101;
+			
+			// aapt resource value: 0x7f03003e
+			public const int bookshelf = 2130903102;
+			
+			// aapt resource value: 0x7f03003f
+			public const int bookstem_list_item = 2130903103;
+			
+			// aapt resource value: 0x7f030040
+			public const int component_filelist_entry = 2130903104;
+			
+			// aapt resource value: 0x7f030041
+			public const int component_newsfeed_entry = 2130903105;
+			
+			// aapt resource value: 0x7f030042
+			public const int dialogfragment_filelist = 2130903106;
+			
+			// aapt resource value: 0x7f030043
+			public const int drm_config_layout = 2130903107;
+			
+			// aapt resource value: 0x7f030044
+			public const int drm_device_item = 2130903108;
+			
+			// aapt resource value: 0x7f030045
+			public const int drm_info_layout = 2130903109;
+			
+			// aapt resource value: 0x7f030046
+			public const int fragment_newsfeed = 2130903110;
+			
+			// aapt resource value: 0x7f030047
+			public const int login = 2130903111;
+			
+			// aapt resource value: 0x7f030048
+			public const int notification_alert = 2130903112;
+			
+			// aapt resource value: 0x7f030049
+			public const int side_panel_contents = 2130903113;
+			
+			// aapt resource value: 0x7f03004a
+			public const int side_panel_highlights_notes = 2130903114;
+			
+			// aapt resource value: 0x7f03004b
+			public const int sidepanel_search = 2130903115;
+			
+			// aapt resource value: 0x7f03004c
+			public const int transaction_failed_dialog = 2130903116;
+			
+			// aapt resource value: 0x7f03004d
+			public const int webview = 2130903117;
+			
 			static Layout()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 			
 			private Layout()
+			{
+			}
+		}
+		
+		public class Menu
+		{
+			
+			// aapt resource value: 0x7f0c0000
+			public const int Menu_Languages = 2131492864;
+			
+			// aapt resource value: 0x7f0c0001
+			public const int book_shelf_action_menu = 2131492865;
+			
+			// aapt resource value: 0x7f0c0002
+			public const int menu_bookshelf_item_downloadable = 2131492866;
+			
+			// aapt resource value: 0x7f0c0003
+			public const int menu_bookshelf_item_downloading = 2131492867;
+			
+			// aapt resource value: 0x7f0c0004
+			public const int menu_bookshelf_item_ready = 2131492868;
+			
+			static Menu()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Menu()
 			{
 			}
 		}
@@ -3526,6 +3875,152 @@ namespace Galnevo.Android
 			public const int Zoom_OK_Text = 2131035056;
 			
 			public const int library_name = 2131034112;
+			
+			public const int AbortDownloadsBody = 2131035338;
+			
+			public const int AbortDownloadsTitle = 2131035339;
+			
+			public const int AboutGalnevoTitle = 2131035340;
+			
+			public const int BookInfo_Authors = 2131035341;
+			
+			public const int BookInfo_Version = 2131035342;
+			
+			public const int Bookshelf = 2131035343;
+			
+			public const int BookshelfCouldNotBeLoaded = 2131035344;
+			
+			public const int ByAlphabet = 2131035345;
+			
+			public const int ByPurchaseDate = 2131035346;
+			
+			public const int CancelText = 2131035347;
+			
+			public const int ChacheClearedSuccessfully = 2131035348;
+			
+			public const int ClearCacheQuestion_Description = 2131035349;
+			
+			public const int ClearCacheQuestion_Description_AddlWarning = 2131035350;
+			
+			public const int ClearCacheQuestion_No = 2131035351;
+			
+			public const int ClearCacheQuestion_Title = 2131035352;
+			
+			public const int ClearCacheQuestion_Yes = 2131035353;
+			
+			public const int DRMActivationNoConnectionException = 2131035354;
+			
+			public const int DRMDeviceReplaceError = 2131035355;
+			
+			public const int DRMReplaceDeviceDialogMessage = 2131035356;
+			
+			public const int DRMReplaceDeviceDialogTitle = 2131035357;
+			
+			public const int DeleteBookFromBookShelfBody = 2131035358;
+			
+			public const int DeleteBookFromBookShelfTitle = 2131035359;
+			
+			public const int Dialog_Cancel = 2131035360;
+			
+			public const int Dialog_Warning_ExitGalnevo_Description = 2131035361;
+			
+			public const int Dialog_Warning_ExitGalnevo_Title = 2131035362;
+			
+			public const int EmptyLoginFields = 2131035363;
+			
+			public const int ErrorReportingDisabled = 2131035364;
+			
+			public const int ErrorReportingEnabled = 2131035365;
+			
+			public const int Help = 2131035366;
+			
+			public const int InvalidBdb2File = 2131035367;
+			
+			public const int InvalidBdb2FileId = 2131035368;
+			
+			public const int InvalidEmailAddress = 2131035369;
+			
+			public const int ListMode = 2131035370;
+			
+			public const int LoadingBookshelf = 2131035371;
+			
+			public const int LoadingChapterText = 2131035372;
+			
+			public const int LoginFailed = 2131035373;
+			
+			public const int MessageUnknownException = 2131035374;
+			
+			public const int NavigationCancel = 2131035375;
+			
+			public const int NavigationYes = 2131035376;
+			
+			public const int NetworkTimeout = 2131035377;
+			
+			public const int NewsTitle = 2131035378;
+			
+			public const int No = 2131035379;
+			
+			public const int NoInternet = 2131035380;
+			
+			public const int NoInternetConnection = 2131035381;
+			
+			public const int NoInternetConnectionAnymore = 2131035382;
+			
+			public const int OkText = 2131035383;
+			
+			public const int Progressbar_Download = 2131035384;
+			
+			public const int ProtectedFolder = 2131035385;
+			
+			public const int RequestAbortDownloadBody = 2131035386;
+			
+			public const int RequestAbortDownloadTitle = 2131035387;
+			
+			public const int Settings = 2131035388;
+			
+			public const int SettingsErrorReportingDescription = 2131035389;
+			
+			public const int SettingsErrorReportingDescriptionDisabled = 2131035390;
+			
+			public const int SettingsErrorReportingDescriptionEnabled = 2131035391;
+			
+			public const int UseMobileData = 2131035392;
+			
+			public const int UseMobileDataConfirm = 2131035393;
+			
+			public const int UseMobileDataHint = 2131035394;
+			
+			public const int ValidFileNameLabel = 2131035395;
+			
+			public const int Yes = 2131035396;
+			
+			public const int app_errorTitle = 2131035397;
+			
+			public const int app_ok = 2131035398;
+			
+			public const int book = 2131035399;
+			
+			public const int errorSearchFor = 2131035400;
+			
+			public const int global_splashScreen = 2131035401;
+			
+			public const int login_sessionkicked = 2131035402;
+			
+			public const int noResults = 2131035403;
+			
+			public const int no_connection_retry_button = 2131035404;
+			
+			public const int no_connection_retry_failed = 2131035405;
+			
+			public const int no_connection_start_button = 2131035406;
+			
+			public const int no_connection_title = 2131035407;
+			
+			public const int notes = 2131035408;
+			
+			public const int searchFor = 2131035409;
+			
+			public const int start_no_connection = 2131035410;
 			
 			static String()
 			{

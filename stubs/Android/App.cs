@@ -18,6 +18,8 @@ namespace Android
     {
         public sealed class Id
         {
+            public const int Content = 16908290;
+
             public const int Home = 16908332;
         }
     }

@@ -3,9 +3,9 @@ using System;
 namespace Galnevo.Android.BaseMvvm
 {
     /// <summary>
-    /// Maps a view property to a layout resource id; several may be put on one property.
+    /// Maps a view field to a layout resource id; several may be put on one field.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Property, AllowMultiple = true)]
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class FindViewAttribute : Attribute
     {
         public FindViewAttribute(int resourceId)

@@ -55,6 +55,16 @@ namespace Galnevo.Android.Infrastructure
             return CanPing("http://www.google.com");
         }
 
+        public override bool HasInternetConnectivityViaWlan()
+        {
+            return HasConnectivityViaWlan() && HasInternetConnectivity();
+        }
+
+        public override bool HasInternetConnectivityViaCarrierDataNetwork()
+        {
+            return HasConnectivityViaCarrierDataNetwork() && HasInternetConnectivity();
+        }
+
         private bool CanPing(string host)
         {
             try

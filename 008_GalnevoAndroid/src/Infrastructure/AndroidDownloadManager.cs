@@ -6,6 +6,7 @@ using Android.Util;
 using Galnevo.Android.Services;
 using Galnevo.PCL.BaseMvvm;
 using Galnevo.PCL.Infrastructure;
+using Zenrizo.BRAVITOR.Clients.Core.Storage;
 
 namespace Galnevo.Android.Infrastructure
 {
@@ -40,6 +41,31 @@ namespace Galnevo.Android.Infrastructure
         public override bool FileDownloaded(string fileName)
         {
             return File.Exists(Path.Combine(OutputDirectoryPath, fileName));
+        }
+
+        public override float GetDownloadProgress(int id)
+        {
+            return downloadServiceConnection.Binder.Service.GetDownloadProgress(id);
+        }
+
+        /// <summary>
+        /// The highest version folder the book has been extracted to (Books/&lt;bookId&gt;/&lt;version&gt;);
+        /// 0 when there is none.
+        /// </summary>
+        public override short GetNewestAvailableBookVersion(string bookId)
+        {
+            var bookPath = ServiceLocator.Container.GetInstance<IOfflineStorageConfiguration>().GetStoragePathForBookUnversioned(new System.Guid(bookId));
+            short version = 0;
+            foreach (var directory in Directory.Exists(bookPath) ? Directory.GetDirectories(bookPath) : new string[0])
+            {
+                short folderVersion;
+                if (short.TryParse(Path.GetFileName(directory), out folderVersion) && folderVersion > version)
+                {
+                    version = folderVersion;
+                }
+            }
+
+            return version;
         }
 
         public override bool IsDownloading(int id)

@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using Zenrizo.BRAVITOR.Clients.Core.Infrastructure;
 using Zenrizo.BRAVITOR.Common.Core.Bdb2FileHandling;
 using Zenrizo.BRAVITOR.Clients.Core.Storage;
-using Zenrizo.BRAVITOR.Common.Core.Bdb2FileHandling.DataModel;
 
 namespace Galnevo.Android.Infrastructure
 {

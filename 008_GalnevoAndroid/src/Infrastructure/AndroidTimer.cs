@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Zenrizo.BRAVITOR.Clients.Core.Infrastructure;
 using Galnevo.PCL.Infrastructure;
+using ITimer = Zenrizo.BRAVITOR.Clients.Core.Infrastructure.ITimer;
 
 namespace Galnevo.Android.Infrastructure
 {

@@ -13,16 +13,12 @@ using Android.Views;
 using Android.Widget;
 
 
-using Zenrizo.BRAVITOR.Clients.Core.Interfaces;
-using Zenrizo.BRAVITOR.Common.Core.Interfaces;
-using Zenrizo.BRAVITOR.Common.Core.Interfaces.DomainServices;
 using Zenrizo.BRAVITOR.Clients.Core.Models;
 using Zenrizo.BRAVITOR.Clients.Core.Models.BookInfo;
 using Galnevo.PCL.BaseMvvm;
 using Galnevo.PCL.Interfaces;
 using Galnevo.PCL.Parameters;
 using Galnevo.PCL.ViewModels;
-using Galnevo.Android.Shared;
 using Galnevo.Android.BaseMvvm;
 using Galnevo.Android.Views.Components;
 using Galnevo.Android.Views.Fragments;
@@ -32,7 +28,6 @@ using Zenrizo.BRAVITOR.Clients.Core.DomainServices;
 using System.IO;
 using Zenrizo.BRAVITOR.Common.Core.Bdb2FileHandling;
 using System.Timers;
-using Galnevo.Android.Infrastructure.Extensions;
 
 namespace Galnevo.Android.Views.Activities
 {
@@ -185,7 +180,7 @@ namespace Galnevo.Android.Views.Activities
 
                 case Resource.Id.book_shelf_action_settings: // settings
                 {
-                    ViewModel.NavigateToView(GalnevoViews.SettingsView, new SettingsViewArguments
+                    ViewModel.NavigateToView(GalnevoViews.Settings, new SettingsViewArguments
                     {
                         OpenedFromReaderView = false
                     }, false, false);
@@ -547,10 +542,10 @@ namespace Galnevo.Android.Views.Activities
                 switch (e.Which)
                 {
                     case 0:
-                        callback(BookshelfViewModel.BookstemOrderType.ByAlphabet);
+                        callback(BookshelfViewModel.BookstemOrderType.Title);
                         break;
                     case 1:
-                        callback(BookshelfViewModel.BookstemOrderType.ByPurchaseDate);
+                        callback(BookshelfViewModel.BookstemOrderType.ShortName);
                         break;
                 }
             });

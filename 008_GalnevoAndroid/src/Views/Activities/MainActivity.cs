@@ -9,7 +9,6 @@ using Android.OS;
 using Galnevo.Android.Infrastructure;
 using Galnevo.Android.Views.Activities;
 using Galnevo.PCL.Infrastructure;
-using Galnevo.PCL.PlatformInformation;
 using Zenrizo.BRAVITOR.Clients.Core.DomainServices;
 using Zenrizo.BRAVITOR.Clients.Core.Helpers;
 using Zenrizo.BRAVITOR.Clients.Core.Messages;
@@ -100,7 +99,7 @@ namespace Galnevo.Android.Views.Activities
             Intent intent = null;
 
             // A null result from AutoLoginAsync also counts as not logged in.
-            if (loginResult?.Status == LoginStatus.Success)
+            if (loginResult?.Status == LoginStatus.Successfull)
             {
                 GenericStore.Singleton.PutValueType("logged_in", true);
 
@@ -122,16 +121,16 @@ namespace Galnevo.Android.Views.Activities
                     // when it reaches StartActivity.
                     switch (deviceActivationStatus)
                     {
-                        case DeviceActivationStatus.DeviceActivated:
-                        case DeviceActivationStatus.NewDeviceActivated:
-                            this.sessionService.SetOnlineReadingSessionMode(isOnlineReading: true);
+                        case DeviceActivationStatus.Activated:
+                        case DeviceActivationStatus.LimitReachedDeactivationOfOtherRequired:
+                            this.sessionService.SetOnlineReadingSessionMode(isOnlineReadingSession: true);
                             intent = new Intent(this, typeof(StartActivity));
                             // Signals to StartActivity that it should continue to the DRM step.
                             intent.PutExtra("forwardToDrm", true);
                             break;
 
-                        case DeviceActivationStatus.DeviceIsNotActivatedAndShouldNotBeActivated:
-                            this.sessionService.SetOnlineReadingSessionMode(isOnlineReading: false);
+                        case DeviceActivationStatus.ActivationFailed:
+                            this.sessionService.SetOnlineReadingSessionMode(isOnlineReadingSession: false);
                             intent = new Intent(this, typeof(BookshelfActivity));
                             break;
                     }

@@ -4,7 +4,6 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Util;
 using Android.Widget;
-using Galnevo.PCL.Models;
 using Galnevo.PCL.ViewModels;
 
 namespace Galnevo.Android.Views.Activities
@@ -115,7 +114,7 @@ namespace Galnevo.Android.Views.Activities
             SetLocale(
                 newLanguage.Substring(0, 2),
                 newLanguage.Substring(3, 2),
-                restartApp: true
+                restart: true
             );
 
             return base.OnOptionsItemSelected(item);
@@ -150,7 +149,7 @@ namespace Galnevo.Android.Views.Activities
             // creation of this activity logs the user out.
             if (Intent.GetBooleanExtra("forwardToDrm", false))
             {
-                NavigateToView(GalnevoViews.Library);
+                NavigateToView(GalnevoViews.Drm);
             }
             else
             {

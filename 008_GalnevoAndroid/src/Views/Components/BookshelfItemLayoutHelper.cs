@@ -1,3 +1,4 @@
+using Android.Content;
 using Android.Graphics;
 using Android.Util;
 using Android.Views;
@@ -188,7 +189,7 @@ namespace Galnevo.Android.Views.Components
 
             switch (bookState)
             {
-                case BookProvider.BookState.Downloadable:
+                case BookProvider.BookState.NotDownloaded:
                 default:
                     bookshelfItemViews.ProgressStateView.Visibility = ViewStates.Invisible;
                     bookshelfItemViews.CoverView.Visibility = ViewStates.Visible;
@@ -215,7 +216,7 @@ namespace Galnevo.Android.Views.Components
                     bookshelfItemViews.StateIndicatorView.SetImageResource(Resource.Drawable.ic_downloading);
                     bookshelfItemViews.HiddenCoversView.Visibility = ViewStates.Invisible;
                     break;
-                case BookProvider.BookState.Ready:
+                case BookProvider.BookState.Downloaded:
                     bookshelfItemViews.ProgressStateView.Visibility = ViewStates.Invisible;
                     bookshelfItemViews.CoverView.Visibility = ViewStates.Visible;
                     bookshelfItemViews.Fade.Visibility = ViewStates.Invisible;
@@ -257,7 +258,7 @@ namespace Galnevo.Android.Views.Components
                             logger.Warn(string.Format("No ThumbnailUrl - Fallback mode?"));
                             return;
                         }
-						var imageBytes = await thumnailProvider.GetThumbnailAsync(bookshelfBook.Id, bookshelfBook.ThumbnailUrl, ThumbnailSize.Bookshelf);
+						var imageBytes = await thumnailProvider.GetThumbnailAsync(bookshelfBook.Id, bookshelfBook.ThumbnailUrl, ThumbnailSize.Large);
 						var bitmap = BitmapFactory.DecodeByteArray (imageBytes, 0, imageBytes.Length);
 						ApplyThumbnailBitmap (bookshelfItemViews, bitmap);
 	                }
@@ -284,14 +285,14 @@ namespace Galnevo.Android.Views.Components
 
             switch (bookState)
             {
-                case BookProvider.BookState.Downloadable:
+                case BookProvider.BookState.NotDownloaded:
                 default:
                     menu.Inflate(Resource.Menu.menu_bookshelf_item_downloadable);
                     break;
                 case BookProvider.BookState.Downloading:
                     menu.Inflate(Resource.Menu.menu_bookshelf_item_downloading);
                     break;
-                case BookProvider.BookState.Ready:
+                case BookProvider.BookState.Downloaded:
                     menu.Inflate(Resource.Menu.menu_bookshelf_item_ready);
                     break;
             }

@@ -9,7 +9,6 @@ using Zenrizo.BRAVITOR.Clients.Core.Models.BookInfo;
 using Galnevo.PCL.Infrastructure;
 using Zenrizo.BRAVITOR.Clients.Core.DomainServices;
 using Android.App;
-using Galnevo.PCL.Model;
 
 namespace Galnevo.Android.Views.Components
 {

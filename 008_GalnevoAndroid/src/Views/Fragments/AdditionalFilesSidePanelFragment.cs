@@ -138,7 +138,7 @@ namespace Galnevo.Android.Views.Fragments
         {
             // The list is copied before switching to the UI thread, so later changes to the
             // caller's list do not reach the adapter.
-            IList<AdditionalFile> newList = new List<AdditionalFile>(additionalFiles);
+            var newList = new List<AdditionalFile>(additionalFiles);
 
             Activity.RunOnUiThread(() => additionalFilesAdapter.UpdateList(newList));
         }

@@ -11,7 +11,6 @@ using Galnevo.PCL.Infrastructure;
 using Galnevo.PCL.ViewModels;
 using Galnevo.Android.Views.Components;
 using Galnevo.Android.Views.Activities;
-using Galnevo.PCL.Models;
 using Zenrizo.BRAVITOR.Clients.Core.Infrastructure;
 
 namespace Galnevo.Android.Views.Fragments

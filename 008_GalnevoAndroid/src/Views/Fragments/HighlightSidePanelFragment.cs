@@ -12,7 +12,6 @@ using Zenrizo.BRAVITOR.Clients.Core.UI;
 
 using Java.Lang;
 using Galnevo.PCL.Infrastructure;
-using Zenrizo.BRAVITOR.Clients.Infrastructure.Logging;
 using Galnevo.PCL.ViewModels;
 using Zenrizo.BRAVITOR.Clients.Core.Infrastructure;
 using Zenrizo.BRAVITOR.Common.Core;

@@ -174,14 +174,14 @@ namespace Galnevo.Android.Views.Fragments
             this.UpdateTextFieldState();
             switch (errorType)
             {
-                case LoginErrorType.LoginTimeout:
+                case LoginErrorType.Unknown:
                     this.ShowToast(Resource.String.NetworkTimeout);
                     break;
-                case LoginErrorType.WrongCredentials:
+                case LoginErrorType.UsernameOrPasswordWrong:
                     this.UpdateTextFieldState(true);
                     this.ShowToast(Resource.String.LoginFailed);
                     break;
-                case LoginErrorType.NoInternet:
+                case LoginErrorType.UnableToCheckPassword:
                     this.ShowToast(Resource.String.NoInternet);
                     break;
             }

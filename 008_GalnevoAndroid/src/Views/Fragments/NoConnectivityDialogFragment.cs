@@ -1,4 +1,5 @@
 using Android.App;
+using Android.Content;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
@@ -75,7 +76,7 @@ namespace Galnevo.Android.Views.Fragments
                         // outage.
                         OnlineStateChangedNotificationClientHandler.IsShowingNoconnectionDialog = false;
 
-                        (Activity as IBaseNavigator).NavigateToView(GalnevoViews.Login, null, true, true);
+                        (Activity as IBaseNavigator).NavigateToView(GalnevoViews.Start, null, true, true);
                     }
                     else
                     {

@@ -2,11 +2,9 @@ using System;
 using Android.Widget;
 using Zenrizo.BRAVITOR.Common.Infrastructure;
 using Galnevo.Android.BaseMvvm;
-using Galnevo.Android.GestureDetectors;
 using Galnevo.Android.Infrastructure;
 using Galnevo.Android.Views.Components;
 using Galnevo.PCL.ViewModels;
-using Galnevo.PCL.Model.Bookcontent;
 
 namespace Galnevo.Android.Views.Fragments
 {

@@ -40,9 +40,9 @@ namespace Galnevo.Android.Views.Fragments
             return inflater.Inflate(Resource.Layout.sidepanel_search, container, false);
         }
 
-        public bool OnEditorAction(TextView v, Android.Views.InputMethods.ImeAction actionId, KeyEvent e)
+        public bool OnEditorAction(TextView v, global::Android.Views.InputMethods.ImeAction actionId, KeyEvent e)
         {
-            if (actionId == Android.Views.InputMethods.ImeAction.Search)
+            if (actionId == global::Android.Views.InputMethods.ImeAction.Search)
             {
                 // Compares the raw character count, so spaces count toward the minimum. Returning
                 // false leaves the editor action unconsumed and starts no search.
@@ -147,11 +147,11 @@ namespace Galnevo.Android.Views.Fragments
             searchSidePanelSearchEditView.Hint = Activity.GetText(Resource.String.searchFor);
             searchSidePanelSearchEditView.RequestFocus();
 
-            var inputMethodManager = Activity.GetSystemService(Android.Content.Context.InputMethodService) as Android.Views.InputMethods.InputMethodManager;
+            var inputMethodManager = Activity.GetSystemService(global::Android.Content.Context.InputMethodService) as global::Android.Views.InputMethods.InputMethodManager;
 
             // Forced shows the soft keyboard as soon as the panel appears, with focus already in
             // the query field.
-            inputMethodManager.ShowSoftInput(searchSidePanelSearchEditView, Android.Views.InputMethods.ShowFlags.Forced);
+            inputMethodManager.ShowSoftInput(searchSidePanelSearchEditView, global::Android.Views.InputMethods.ShowFlags.Forced);
 
             // Restores the previous search when the panel view is recreated, so reopening it shows
             // the same lists, counts and query. Each block runs only if the view model still holds

@@ -21,7 +21,7 @@ namespace Galnevo.Android.Views.Fragments
 
             builder.SetPositiveButton(Resources.GetString(Resource.String.app_ok), (sender, args) =>
             {
-                (Activity as IBaseNavigator).NavigateToView(GalnevoViews.Language, new LanguageArguments(), true, true);
+                (Activity as IBaseNavigator).NavigateToView(GalnevoViews.Start, new LanguageArguments(), true, true);
             });
             // Both this flag and Cancelable in OnCreateView are needed, so OK is the only way out.
             builder.SetCancelable(false);
