@@ -18,7 +18,8 @@
 //   IMenu.PerformIdentifierAction(itemId, 0) (options menu, popup menu, android Home id),
 //   ActionBar.SetSelectedNavigationItem(i), Resources.GetResourceEntryName(id) for the names of ids.
 // Files: Device.ResourceDir (default <app dir>/Resources: layout/, menu/, values*/), Device.AssetDir
-// (<app dir>/Assets), Device.DataDir (env ANDROID_STANDIN_DATA, default ~/.android-standin; shared_prefs/,
+// (<app dir>/Assets), Device.DataDir (env ANDROID_STANDIN_DATA, default ~/.android-standin; home/Documents is the
+// app's private files folder, Environment.SpecialFolder.Personal, as HOME is pointed at home/ on Start; shared_prefs/,
 // files/, storage/). Device.ResourceClass is the app's Resource class (found by reflection, settable).
 using System;
 using System.Collections.Concurrent;
@@ -129,6 +130,9 @@ namespace Android.Runtime
         public static void Start(Assembly app)
         {
             App = app;
+            var home = Path.Combine(DataDir, "home");
+            Directory.CreateDirectory(Path.Combine(home, "Documents"));
+            System.Environment.SetEnvironmentVariable("HOME", home);
             var types = Types(app);
             MainActivity = types.First(t => t.GetCustomAttribute<ActivityAttribute>(false)?.MainLauncher == true);
             Run(() =>

@@ -1,0 +1,137 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.Views;
+using Android.Runtime;
+using Galnevo.Android;
+using Galnevo.Android.Infrastructure;
+using Galnevo.PCL.BaseMvvm;
+using Galnevo.PCL.Infrastructure;
+using Ninject;
+using Zenrizo.BRAVITOR.Clients.Core.BackgroundWork;
+using Zenrizo.BRAVITOR.Clients.Core.DomainServices;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Jobs.Tests
+{
+	[CollectionDefinition("app")]
+	public class AppCollection : ICollectionFixture<App>
+	{
+	}
+
+	/// <summary>
+	/// The program as Android starts it (its MainActivity stops at 005's crypto, before the rest of
+	/// its OnCreate, which this fixture then runs), then the program's own
+	/// container with only the four 005-backed services bound to <see cref="TestCrypto"/>, and the server
+	/// stand-in on 127.0.0.1:12346, where the client's DEV configuration points. The Android stand-in's data
+	/// folder, which holds the app's storage root, is a fresh temporary folder.
+	/// </summary>
+	public sealed class App : IDisposable
+	{
+		public const string Server = "http://127.0.0.1:12346/";
+		private readonly Process server;
+
+		public App()
+		{
+			var root = Directory.CreateTempSubdirectory("galnevo-jobs").FullName;
+			Environment.SetEnvironmentVariable("ANDROID_STANDIN_DATA", Path.Combine(root, "android"));
+			var dll = typeof(App).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "Server").Value;
+			var data = Path.Combine(Path.GetDirectoryName(dll), "../../../data.json");
+			server = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--urls", Server.TrimEnd('/'), "--data", data }, RedirectStandardOutput = true });
+			server.OutputDataReceived += (s, e) => { };
+			server.BeginOutputReadLine();
+			using (var http = new HttpClient())
+			{
+				var until = DateTime.UtcNow.AddSeconds(30);
+				while (!Try(() => http.GetAsync(Server + "v1/OnlineState").Result.IsSuccessStatusCode) && DateTime.UtcNow < until)
+				{
+					Thread.Sleep(200);
+				}
+			}
+
+			Device.Start(typeof(BaseApp).Assembly);
+			Device.Run(() => { });
+			Kernel = NinjectSetup.GetNinjectKernel();
+			TestCrypto.BindInto(Kernel);
+			ServiceLocator.Initialize(new NinjectKernelWrapper(Kernel));
+			ServiceLocator.Container.RegisterConst(Application.Context);
+
+			// The rest of MainActivity.OnCreate, which stops before it with the program's own container.
+			Get<ICoreBackgroundJobsInitializer>().InitializeJobs();
+			Get<IConfigurationProvider>().LoadConfigurationAsync().Wait();
+			var crashReportManager = (CrashReportManager)Get<ICrashReportManager>();
+			crashReportManager.Context = Application.Context;
+			crashReportManager.Initialize("YOUR_RAYGUN_API_KEY", "RELEASE");
+		}
+
+		public IKernel Kernel { get; }
+
+		public T Get<T>() => Kernel.Get<T>();
+
+		/// <summary>Starts a screen as an intent of the app does.</summary>
+		public static void Show(Type activity)
+		{
+			Device.Run(() => Application.Context.StartActivity(new Intent(Application.Context, activity)));
+			WaitFor(() => Device.CurrentActivity?.GetType() == activity);
+		}
+
+		/// <summary>Finds a view of the current screen on the UI thread and acts on it.</summary>
+		public static void On<T>(int id, Action<T> action) where T : View
+		{
+			T view = null;
+			WaitFor(() => Device.Run(() => (view = Device.CurrentActivity.FindViewById<T>(id)) != null));
+			Device.Run(() => action(view));
+		}
+
+		/// <summary>Waits for a condition that background work makes true.</summary>
+		public static void WaitFor(Func<bool> condition, int seconds = 20)
+		{
+			var until = DateTime.UtcNow.AddSeconds(seconds);
+			while (!Try(condition))
+			{
+				Assert.True(DateTime.UtcNow < until, "timed out");
+				Thread.Sleep(100);
+			}
+		}
+
+		public void Dispose()
+		{
+			server.Kill(true);
+		}
+
+		private static bool Try(Func<bool> condition)
+		{
+			try
+			{
+				return condition();
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+	}
+
+	/// <summary>Records where a view model navigates.</summary>
+	public class Navigator : IBaseNavigator
+	{
+		public Enum View { get; private set; }
+
+		public BaseArguments Arguments { get; private set; }
+
+		public void NavigateToView(Enum view, BaseArguments param, bool withoutHistory, bool clearNavigationStack)
+		{
+			View = view;
+			Arguments = param;
+		}
+	}
+}
