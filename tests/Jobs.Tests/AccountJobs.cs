@@ -36,12 +36,7 @@ namespace Jobs.Tests
 		[Fact]
 		public void LogInActivatesTheDeviceAndGoesOnToTheDrmScreen()
 		{
-			App.Show(typeof(StartActivity));
-			App.On<EditText>(Resource.Id.usernameText, v => v.Text = "anna@example.com");
-			App.On<EditText>(Resource.Id.passwordText, v => v.Text = "anna-secret");
-			App.On<Button>(Resource.Id.signInButton, v => v.PerformClick());
-
-			App.WaitFor(() => Device.CurrentActivity is DrmActivity);
+			App.LogIn();
 		}
 	}
 }

@@ -10,7 +10,9 @@ using Android.App;
 using Android.Content;
 using Android.Views;
 using Android.Runtime;
+using Android.Widget;
 using Galnevo.Android;
+using Galnevo.Android.Views.Activities;
 using Galnevo.Android.Infrastructure;
 using Galnevo.PCL.BaseMvvm;
 using Galnevo.PCL.Infrastructure;
@@ -82,6 +84,16 @@ namespace Jobs.Tests
 		{
 			Device.Run(() => Application.Context.StartActivity(new Intent(Application.Context, activity)));
 			WaitFor(() => Device.CurrentActivity?.GetType() == activity);
+		}
+
+		/// <summary>Logs in on the start screen, as the user does; the device is then activated.</summary>
+		public static void LogIn(string email = "anna@example.com", string password = "anna-secret")
+		{
+			Show(typeof(StartActivity));
+			On<EditText>(Resource.Id.usernameText, v => v.Text = email);
+			On<EditText>(Resource.Id.passwordText, v => v.Text = password);
+			On<Button>(Resource.Id.signInButton, v => v.PerformClick());
+			WaitFor(() => Device.CurrentActivity is DrmActivity);
 		}
 
 		/// <summary>Finds a view of the current screen on the UI thread and acts on it.</summary>
