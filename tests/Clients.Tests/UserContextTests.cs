@@ -12,7 +12,7 @@ using Zenrizo.BRAVITOR.Clients.Core.Storage.Internal;
 
 namespace Clients.Tests
 {
-	public class UserContextTests : IBookPreparator, IUserBookSpecificDataStorage<UserContentSnapshot>
+	public class UserContextTests : IBookPreparator, IUserBookSpecificDataStorage<UserContentSnapshot>, IBookAccessTimesSaver
 	{
 		private readonly UserContextContainer container = new UserContextContainer();
 		private readonly UserContextChangeCoordinator coordinator;
@@ -20,10 +20,11 @@ namespace Clients.Tests
 		private UserContentSnapshot stored;
 		private bool failSaving;
 		private int changes;
+		private Guid? accessTimeBook;
 
 		public UserContextTests()
 		{
-			coordinator = new UserContextChangeCoordinator(container, this, this);
+			coordinator = new UserContextChangeCoordinator(container, this, this, this);
 			coordinator.UserContextChanged += (sender, args) => changes++;
 		}
 
@@ -35,6 +36,8 @@ namespace Clients.Tests
 		public Task<UserContentSnapshot> LoadAsync(string userName, Guid id) => Task.FromResult(id == bookId ? stored : null);
 
 		public Task RemoveAsync(string userName, Guid id) => Task.CompletedTask;
+
+		public Task StoreCurrentBookAccessTimeAsync() => Task.FromResult(accessTimeBook = container.GetCurrentUserContext().Book?.Id);
 
 		public Task SaveAsync(string userName, Guid id, UserContentSnapshot data) => failSaving ? throw new IOException("disk full") : Task.FromResult(stored = data);
 
@@ -54,6 +57,7 @@ namespace Clients.Tests
 			Assert.Equal((bookId, "u"), (context.Book.Id, context.User.UserName));
 			Assert.Single(context.UserContentStorage.GetUserContentSnapshot(3).PersistedReadingUserBookmarks);
 			Assert.Equal(2, changes);
+			Assert.Equal(bookId, accessTimeBook);
 		}
 
 		[Fact]

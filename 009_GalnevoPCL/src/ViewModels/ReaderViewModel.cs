@@ -1155,6 +1155,7 @@ namespace Galnevo.PCL.ViewModels
                 userContext.ReadingPosition.TopMostElementId = topMostElementId;
             }
 
+            this.ActionTrigger.FireAndForget(() => ServiceLocator.Container.GetInstance<IBookUserSettingsService>().SaveBookUserSettingsAsync(), "Saving reading position");
             this.OnCurrentPositionChanged();
         }
 

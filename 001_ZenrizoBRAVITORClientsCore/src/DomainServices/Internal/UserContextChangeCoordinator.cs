@@ -23,9 +23,11 @@ namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal
         private readonly IBookPreparator bookPreparator;
         private readonly UserContextContainer userContextContainer;
         private readonly IUserBookSpecificDataStorage<UserContentSnapshot> userContentSnapshotStorage;
+        private readonly IBookAccessTimesSaver bookAccessTimesSaver;
 
-        public UserContextChangeCoordinator(UserContextContainer userContextContainer, IBookPreparator bookPreparator, IUserBookSpecificDataStorage<UserContentSnapshot> userContentSnapshotStorage)
+        public UserContextChangeCoordinator(UserContextContainer userContextContainer, IBookPreparator bookPreparator, IUserBookSpecificDataStorage<UserContentSnapshot> userContentSnapshotStorage, IBookAccessTimesSaver bookAccessTimesSaver)
         {
+            this.bookAccessTimesSaver = bookAccessTimesSaver;
             this.userContextContainer = userContextContainer;
             this.bookPreparator = bookPreparator;
             this.userContentSnapshotStorage = userContentSnapshotStorage;
@@ -85,6 +87,7 @@ namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal
             await this.PersistCurrentUserContentAsync(progress).ConfigureAwait(false);
             UserContentSnapshot snapshot = await this.userContentSnapshotStorage.LoadAsync(user.UserName, book.Id).ConfigureAwait(false);
             this.userContextContainer.CreateNewUserContext(user, book, new UserContentMemoryStorage(snapshot ?? new UserContentSnapshot()));
+            await this.bookAccessTimesSaver.StoreCurrentBookAccessTimeAsync().ConfigureAwait(false);
             this.UserContextChanged?.Invoke(this, EventArgs.Empty);
             progress?.Report(new ReaderBusyProgressInfo { OperationFinished = ReaderBusyState.OpenBookWorkflow });
         }
