@@ -34,20 +34,31 @@ namespace Jobs.Tests
 	/// The program as Android starts it (its MainActivity stops at 005's crypto, before the rest of
 	/// its OnCreate, which this fixture then runs), then the program's own
 	/// container with only the four 005-backed services bound to <see cref="TestCrypto"/>, and the server
-	/// stand-in on 127.0.0.1:12346, where the client's DEV configuration points. The Android stand-in's data
+	/// stand-in on 127.0.0.1:12346, where the client's DEV configuration points, with a copy of its data
+	/// and the book files built by <see cref="Books"/>. The Android stand-in's data
 	/// folder, which holds the app's storage root, is a fresh temporary folder.
 	/// </summary>
 	public sealed class App : IDisposable
 	{
 		public const string Server = "http://127.0.0.1:12346/";
 		private readonly Process server;
+		private readonly string root;
 
 		public App()
 		{
-			var root = Directory.CreateTempSubdirectory("galnevo-jobs").FullName;
+			root = Directory.CreateTempSubdirectory("galnevo-jobs").FullName;
 			Environment.SetEnvironmentVariable("ANDROID_STANDIN_DATA", Path.Combine(root, "android"));
 			var dll = typeof(App).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "Server").Value;
-			var data = Path.Combine(Path.GetDirectoryName(dll), "../../../data.json");
+			var source = Path.Combine(Path.GetDirectoryName(dll), "../../..");
+			var data = Path.Combine(root, "server", "data.json");
+			Directory.CreateDirectory(Path.Combine(root, "server", "data"));
+			File.Copy(Path.Combine(source, "data.json"), data);
+			foreach (var file in Directory.GetFiles(Path.Combine(source, "data")))
+			{
+				File.Copy(file, Path.Combine(root, "server", "data", Path.GetFileName(file)));
+			}
+
+			Books.WriteAll(data);
 			server = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--urls", Server.TrimEnd('/'), "--data", data }, RedirectStandardOutput = true });
 			server.OutputDataReceived += (s, e) => { };
 			server.BeginOutputReadLine();
@@ -118,6 +129,11 @@ namespace Jobs.Tests
 		public void Dispose()
 		{
 			server.Kill(true);
+			Try(() =>
+			{
+				Directory.Delete(root, true);
+				return true;
+			});
 		}
 
 		private static bool Try(Func<bool> condition)
