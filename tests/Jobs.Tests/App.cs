@@ -41,8 +41,9 @@ namespace Jobs.Tests
 	public sealed class App : IDisposable
 	{
 		public const string Server = "http://127.0.0.1:12346/";
-		private readonly Process server;
 		private readonly string root;
+		private ProcessStartInfo serverStart;
+		private Process server;
 
 		public App()
 		{
@@ -59,17 +60,8 @@ namespace Jobs.Tests
 			}
 
 			Books.WriteAll(data);
-			server = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--urls", Server.TrimEnd('/'), "--data", data }, RedirectStandardOutput = true });
-			server.OutputDataReceived += (s, e) => { };
-			server.BeginOutputReadLine();
-			using (var http = new HttpClient())
-			{
-				var until = DateTime.UtcNow.AddSeconds(30);
-				while (!Try(() => http.GetAsync(Server + "v1/OnlineState").Result.IsSuccessStatusCode) && DateTime.UtcNow < until)
-				{
-					Thread.Sleep(200);
-				}
-			}
+			serverStart = new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--urls", Server.TrimEnd('/'), "--data", data }, RedirectStandardOutput = true };
+			StartServer();
 
 			Device.Start(typeof(BaseApp).Assembly);
 			Device.Run(() => { });
@@ -95,6 +87,25 @@ namespace Jobs.Tests
 		{
 			Device.Run(() => Application.Context.StartActivity(new Intent(Application.Context, activity)));
 			WaitFor(() => Device.CurrentActivity?.GetType() == activity);
+		}
+
+		/// <summary>Stops the server, as when it goes away.</summary>
+		public void StopServer()
+		{
+			server.Kill(true);
+			server.WaitForExit();
+		}
+
+		/// <summary>Starts the server with its data file: what the calls changed before is forgotten.</summary>
+		public void StartServer()
+		{
+			server = Process.Start(serverStart);
+			server.OutputDataReceived += (s, e) => { };
+			server.BeginOutputReadLine();
+			using (var http = new HttpClient())
+			{
+				WaitFor(() => http.GetAsync(Server + "v1/OnlineState").Result.IsSuccessStatusCode, 30);
+			}
 		}
 
 		/// <summary>Logs in on the start screen, as the user does; the device is then activated.</summary>
