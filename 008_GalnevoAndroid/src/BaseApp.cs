@@ -61,6 +61,7 @@ namespace Galnevo.Android
             {
                 if (backgroundJobsPaused)
                 {
+                    backgroundJobsPaused = false;
                     ResumeBackgroundJobsExecution();
                 }
                 else
