@@ -89,6 +89,15 @@ namespace Jobs.Tests
 			WaitFor(() => Device.CurrentActivity?.GetType() == activity);
 		}
 
+		/// <summary>The folder the server serves its book files and thumbnails from.</summary>
+		public string ServerFiles => Path.Combine(root, "server", "data");
+
+		/// <summary>Runs one of the app's background jobs now rather than at its next turn.</summary>
+		public void RunJob(string name)
+		{
+			Get<IBackgroundJobRunner>().RunJobImmediatelyAsync(typeof(IBackgroundJobRunner).Assembly.GetType("Zenrizo.BRAVITOR.Clients.Core.BackgroundWork.Internal.Jobs." + name)).Wait();
+		}
+
 		/// <summary>Stops the server, as when it goes away.</summary>
 		public void StopServer()
 		{

@@ -169,7 +169,7 @@ namespace Jobs.Tests
 			LogInElsewhere("anna@example.com", "anna-secret").Dispose();
 
 			// The app's session check, which runs every few seconds, now.
-			RunJob("CheckSessionStateJob");
+			app.RunJob("CheckSessionStateJob");
 
 			App.WaitFor(() => Device.CurrentDialog is AlertDialog d && d.Message == "You have been signed out because your account was signed in on another device.");
 			Assert.False(app.Get<IServerConnectionStateProvider>().LoggedInToServer);
@@ -212,7 +212,7 @@ namespace Jobs.Tests
 			app.StopServer();
 			try
 			{
-				RunJob("TryReconnectToServerJob");
+				app.RunJob("TryReconnectToServerJob");
 				App.WaitFor(() => Device.CurrentDialog?.Title == "No connection");
 				var dialog = (AlertDialog)Device.CurrentDialog;
 				Device.Run(() => dialog.GetButton((int)DialogButtonType.Negative).PerformClick());
@@ -229,23 +229,18 @@ namespace Jobs.Tests
 				ActivateElsewhere("tom@example.com", "tom-secret", system.GetSystemHardwareIdAsync().Result, system.UserFriendlySystemDescription);
 			}
 
-			RunJob("TryReconnectToServerJob");
+			app.RunJob("TryReconnectToServerJob");
 			Device.Run(() => ((AlertDialog)Device.CurrentDialog).GetButton((int)DialogButtonType.Positive).PerformClick());
 			Assert.Null(Device.CurrentDialog);
 
 			// The app's next session check: the server no longer knows its token.
-			RunJob("CheckSessionStateJob");
+			app.RunJob("CheckSessionStateJob");
 			App.WaitFor(() => Device.CurrentDialog is AlertDialog d && d.Message == "You have been signed out because your account was signed in on another device.");
 			App.WaitFor(() => !app.Get<Func<UserContext>>()().IsLoggedInUser);
 			Device.Run(() => ((AlertDialog)Device.CurrentDialog).GetButton((int)DialogButtonType.Positive).PerformClick());
 			App.WaitFor(() => Device.CurrentActivity is StartActivity);
 		}
 
-		/// <summary>Runs one of the app's background jobs now rather than at its next turn.</summary>
-		private void RunJob(string name)
-		{
-			app.Get<IBackgroundJobRunner>().RunJobImmediatelyAsync(typeof(ILoginService).Assembly.GetType("Zenrizo.BRAVITOR.Clients.Core.BackgroundWork.Internal.Jobs." + name)).Wait();
-		}
 
 		/// <summary>Logs in from another device over HTTP; the client keeps the new session's token.</summary>
 		private static HttpClient LogInElsewhere(string email, string password)

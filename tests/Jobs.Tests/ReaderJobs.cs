@@ -1,0 +1,343 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using Galnevo.Android;
+using Galnevo.Android.Views.Activities;
+using Galnevo.Android.Views.Components;
+using Galnevo.PCL.Infrastructure;
+using Ninject;
+using Zenrizo.BRAVITOR.Clients.Core.BackgroundWork;
+using Zenrizo.BRAVITOR.Clients.Core.DomainServices;
+using Zenrizo.BRAVITOR.Common.Core.BookContent;
+using Xunit;
+
+namespace Jobs.Tests
+{
+	/// <summary>
+	/// The reader, on anna's "Basic Physics, 2nd edition" (BP-2) as <see cref="Books"/> built it. The stand-in web view
+	/// runs no script, so the test sends the page's messages (its bridge calls) as the page would. Each test leaves
+	/// the reader with the back key, as the user does.
+	/// </summary>
+	[Collection("app")]
+	public class ReaderJobs : IDisposable
+	{
+		private const string Physics = "84dbacd7-c8ab-4603-9b23-952e18c8ec58";
+
+		private readonly App app;
+
+		public ReaderJobs(App app)
+		{
+			this.app = app;
+		}
+
+		[Fact]
+		public void OpenReadsTheBookTurnsTheChapterAndResumesThePosition()
+		{
+			Open();
+			Assert.Equal("Basic Physics, 2nd edition", Device.CurrentActivity.Title);
+			App.On<Button>(Resource.Id.reader_nextChapter, v => v.PerformClick());
+			Loaded(2);
+			Send("notifyPositionChanged", "3", Word(3), string.Empty);
+			using (var http = Server())
+			{
+				App.WaitFor(() => JsonNode.Parse(http.GetStringAsync(App.Server + "v1/BookUserSettings?BookId=" + Physics).Result) is var saved && (int)saved["ChapterNumber"] == 2 && (string)saved["CurrentElementId"] == Word(3));
+			}
+
+			Leave();
+			Open(false);
+			Loaded(2);
+		}
+
+		[Fact]
+		public void TheContentsPanelListsTheChaptersAndAnInBookLinkLoadsItsChapter()
+		{
+			Open();
+			App.On<Button>(Resource.Id.bottomPanel_contents, v => v.PerformClick());
+			Assert.Equal(new[] { "Chapter 1", "Chapter 2" }, Rows(Resource.Id.sidepanel_listview));
+
+			Device.Back();
+			Send("navigateToChapter", "2", "#" + Word(5));
+			Loaded(2);
+		}
+
+		[Fact]
+		public void BookmarksFromTheServerAreListedJumpedToAndDeleted()
+		{
+			Open();
+			var id = Guid.NewGuid();
+			Save(Server(), "Bookmarks", "ChangedBookmark", new JsonObject { ["Id"] = id, ["BookId"] = Physics, ["ChapterNumber"] = 2, ["Created"] = DateTime.UtcNow, ["StartId"] = Word(4), ["Text"] = "Storm scene", ["IsDeleted"] = false, ["BookVersion"] = 2 });
+			app.RunJob("SyncUserContentWithServerJob");
+
+			App.On<Button>(Resource.Id.bottomPanel_bookmarks, v => v.PerformClick());
+			RowsAre(Resource.Id.bookmarksSidePanelListView, "Chapter 2", "Storm scene");
+			App.On<ExpandableListView>(Resource.Id.bookmarksSidePanelListView, v => v.PerformItemClick(null, 1, 1));
+			Loaded(2);
+			App.WaitFor(() => Device.Run(() => Device.CurrentActivity.FindViewById(Resource.Id.sidePanel).Visibility == ViewStates.Gone));
+
+			App.On<Button>(Resource.Id.bottomPanel_bookmarks, v => v.PerformClick());
+			RowsAre(Resource.Id.bookmarksSidePanelListView, "Chapter 2", "Storm scene");
+			App.On<ExpandableListView>(Resource.Id.bookmarksSidePanelListView, v => v.GetChildAt(1).FindViewById<ImageView>(Resource.Id.TrashCanBin).PerformClick());
+			RowsAre(Resource.Id.bookmarksSidePanelListView, "No entries");
+			app.RunJob("SaveUserContentJob");
+			app.RunJob("SyncUserContentWithServerJob");
+			Assert.True((bool)Saved("Bookmarks", "ReadingUserBookmarks", id)["IsDeleted"]);
+		}
+
+		[Fact]
+		public void HighlightsAndNotesAreListedFilteredByAuthorJumpedToAndDeleted()
+		{
+			Open();
+			var highlight = Guid.NewGuid();
+			Save(Server(), "Annotations", "ChangedAnnotation", Annotation(highlight, 1, 1, 2, "keeper climbed", string.Empty, 0));
+			Save(LogInElsewhere("tom@example.com", "tom-secret"), "Annotations", "ChangedAnnotation", Annotation(Guid.NewGuid(), 2, 1, 1, "storm", "Mind the storm", 1));
+
+			app.RunJob("SyncUserContentWithServerJob");
+			App.On<Button>(Resource.Id.bottomPanel_highlightsAndNotes, v => v.PerformClick());
+			string[] own = { "Chapter 1", "[...] keeper climbed [...]" }, trainer = { "Chapter 2", "[...] storm [...]" }, both = own.Concat(trainer).ToArray();
+			foreach (var (personal, trainers, classmates, rows) in new[] { (true, false, false, own), (true, true, false, both), (false, true, false, trainer), (false, true, true, trainer), (true, true, true, both) })
+			{
+				Check(Resource.Id.buttonPersonal, personal);
+				Check(Resource.Id.buttonTrainer, trainers);
+				Check(Resource.Id.buttonClassmate, classmates);
+				RowsAre(Resource.Id.sidepanel_listview, rows);
+			}
+
+			App.On<ExpandableListView>(Resource.Id.sidepanel_listview, v => v.PerformItemClick(null, 3, 3));
+			Loaded(2);
+			App.WaitFor(() => Device.Run(() => Device.CurrentActivity.FindViewById(Resource.Id.sidePanel).Visibility == ViewStates.Gone));
+
+			App.On<Button>(Resource.Id.bottomPanel_highlightsAndNotes, v => v.PerformClick());
+			RowsAre(Resource.Id.sidepanel_listview, both);
+			App.On<ExpandableListView>(Resource.Id.sidepanel_listview, v => v.GetChildAt(1).FindViewById<ImageView>(Resource.Id.TrashCanBin).PerformClick());
+			RowsAre(Resource.Id.sidepanel_listview, trainer);
+			app.RunJob("SaveUserContentJob");
+			app.RunJob("SyncUserContentWithServerJob");
+			Assert.True((bool)Saved("Annotations", "ReadingUserAnnotations", highlight)["IsDeleted"]);
+		}
+
+		[Theory]
+		[InlineData("", "Please enter at least 1 characters.", "Book")]
+		[InlineData("storm", null, "Book (1)", "Chapter 2", "A storm came over the sea and the light kept the ships away from the rocks. ")]
+		public void SearchInTheBookListsTheHitsOfAWordByChapter(string query, string toast, string tab, params string[] rows)
+		{
+			Open();
+			App.On<Button>(Resource.Id.readerMenu_loupe, v => v.PerformClick());
+			App.On<EditText>(Resource.Id.sidepanel_search_edit_view, v => v.Text = query);
+			App.On<Button>(Resource.Id.sidepanel_search_button, v => v.PerformClick());
+
+			App.WaitFor(() => Device.Run(() => Device.CurrentActivity.FindViewById<Button>(Resource.Id.sidepanel_search_tabbar_buch_button).Text) == tab);
+			Assert.Equal(toast, toast == null ? null : Device.LastToast);
+			RowsAre(Resource.Id.sidepanel_book_listview, rows);
+		}
+
+		[Fact]
+		public void SearchInTheNotesFindsTheWordOfAnOwnNote()
+		{
+			Open();
+			var note = Guid.NewGuid();
+			Save(Server(), "Annotations", "ChangedAnnotation", Annotation(note, 1, 4, 4, "stairs", "Count the pulleys", 0));
+			app.RunJob("SyncUserContentWithServerJob");
+			try
+			{
+				App.On<Button>(Resource.Id.readerMenu_loupe, v => v.PerformClick());
+				App.On<EditText>(Resource.Id.sidepanel_search_edit_view, v => v.Text = "pulleys");
+				App.On<Button>(Resource.Id.sidepanel_search_button, v => v.PerformClick());
+
+				App.WaitFor(() => Device.Run(() => Device.CurrentActivity.FindViewById<Button>(Resource.Id.sidepanel_search_tabbar_notizen_button).Text) == "Notes (1)");
+				App.On<ExpandableListView>(Resource.Id.sidepanel_notes_listview, v => Assert.Equal(ViewStates.Visible, v.Visibility));
+				RowsAre(Resource.Id.sidepanel_notes_listview, "Chapter 1", "stairs of the lighthouse every evening. ");
+			}
+			finally
+			{
+				Save(Server(), "Annotations", "ChangedAnnotation", new JsonObject { ["Id"] = note, ["BookId"] = Physics, ["StartId"] = Word(4), ["EndId"] = Word(4), ["IsDeleted"] = true, ["BookVersion"] = 2 });
+				app.RunJob("SyncUserContentWithServerJob");
+			}
+		}
+
+		[Fact]
+		public void TheInformationPanelShowsTheBooksMetaData()
+		{
+			Open();
+			App.On<Button>(Resource.Id.readerMenu_info, v => v.PerformClick());
+
+			App.On<TextView>(Resource.Id.BookInfo_Title, v => Assert.Equal("Basic Physics, 2nd edition", v.Text));
+			App.On<TextView>(Resource.Id.BookInfo_Identifier, v => Assert.Equal("84db", v.Text));
+			App.On<TextView>(Resource.Id.BookInfo_Version, v => Assert.Equal("Version: 2", v.Text));
+			App.On<TextView>(Resource.Id.BookInfo_Author, v => Assert.Equal("Authors: Ada Writer", v.Text));
+			App.On<TextView>(Resource.Id.BookInfo_Abstract, v => Assert.Equal("A book to read in tests.", v.Text));
+		}
+
+		/// <summary>The server has two files for BP-2; the trainers' one is not for anna.</summary>
+		[Fact]
+		public void TheFilesPanelListsTheServersAdditionalFilesOfTheBook()
+		{
+			Open();
+			app.RunJob("UpdateAdditionalContentJob");
+			App.On<Button>(Resource.Id.readerMenu_paperclip, v => v.PerformClick());
+			App.On<Button>(Resource.Id.reader_nextChapter, v => v.PerformClick());
+			Loaded(2);
+
+			App.WaitFor(() => Device.Run(() =>
+			{
+				var list = Device.CurrentActivity.FindViewById<ListView>(Resource.Id.Additional_Files_ListView);
+				return Enumerable.Range(0, list.ChildCount).Select(i => list.GetChildAt(i).FindViewById<TextView>(Resource.Id.title).Text).SequenceEqual(new[] { "Formula sheet" });
+			}));
+		}
+
+		private static HybridWebView WebView => Device.Run(() => Device.CurrentActivity.FindViewById<HybridWebView>(Resource.Id.reader_webview));
+
+		/// <summary>The text of the page the reader has loaded.</summary>
+		private static string Page() => Regex.Replace(WebView.Data ?? string.Empty, "<[^>]*>", string.Empty);
+
+		/// <summary>The id of the n-th word's span, as <see cref="Books"/> numbers them in each chapter.</summary>
+		private static string Word(int n) => BravitorId.Parse(new Guid(Physics).ToString("N").ToUpperInvariant() + "00000").SetLocationPart(n).ToString();
+
+		/// <summary>Sends a message of the page to the app, as appAndroid.js does.</summary>
+		private static void Send(string function, params string[] parameters)
+			=> Device.Run(() => ((ReaderActivity)Device.CurrentActivity).HandleLink("bridge:" + function + "?" + Uri.EscapeDataString(JsonSerializer.Serialize(parameters))));
+
+		/// <summary>Waits for the chapter's page, then sends its "bridge initialised" message.</summary>
+		private static void Loaded(int chapter)
+		{
+			App.WaitFor(() => Page().Contains(Books.Chapters[chapter - 1]));
+			Send("notifyJavaScriptBridgeInitialized");
+		}
+
+		/// <summary>The texts of a side panel's list rows (chapter titles, then entries), with all groups expanded.</summary>
+		private static string[] Rows(int list) => Device.Run(() =>
+		{
+			var view = Device.CurrentActivity.FindViewById<ExpandableListView>(list);
+			TextView Title(int i) => view.GetChildAt(i).FindViewById<TextView>(Resource.Id.TitleTextField);
+			for (var group = Enumerable.Range(0, view.ChildCount).Count(i => Title(i) != null) - 1; group >= 0; group--)
+			{
+				view.ExpandGroup(group);
+			}
+
+			return Enumerable.Range(0, view.ChildCount).Select(i => (Title(i) ?? view.GetChildAt(i).FindViewById<TextView>(Resource.Id.HighlightText)).Text).ToArray();
+		});
+
+		/// <summary>Sets a check box of the open side panel as the user does, by tapping it.</summary>
+		private static void Check(int box, bool on) => App.On<CheckBox>(box, v =>
+		{
+			if (v.Checked != on)
+			{
+				v.PerformClick();
+			}
+		});
+
+		/// <summary>Waits for a side panel's list to show these rows.</summary>
+		private static void RowsAre(int list, params string[] rows)
+		{
+			try
+			{
+				App.WaitFor(() => Rows(list).SequenceEqual(rows));
+			}
+			catch (Exception)
+			{
+				Assert.Equal(rows, Rows(list));
+			}
+		}
+
+		/// <summary>Logs anna in, goes on to the bookshelf, downloads BP-2 if needed and opens it from its menu, at chapter 1 unless resuming.</summary>
+		private void Open(bool atStart = true)
+		{
+			SessionJobs.LogInToBookshelf("anna@example.com", "anna-secret");
+			var books = app.Get<BookProvider>();
+			if (books.GetBookState(Physics) != BookProvider.BookState.Downloaded)
+			{
+				BookMenu(Resource.Id.action_download);
+				App.WaitFor(() => books.GetBookState(Physics) == BookProvider.BookState.Downloaded);
+			}
+
+			BookMenu(Resource.Id.action_open);
+			App.WaitFor(() => Device.CurrentActivity is ReaderActivity);
+			if (atStart)
+			{
+				App.WaitFor(() => Page().Length > 0);
+				var chapter = Page().Contains(Books.Chapters[0]) ? 1 : 2;
+				Loaded(chapter);
+				if (chapter == 2)
+				{
+					App.On<Button>(Resource.Id.reader_previousChapter, v => v.PerformClick());
+					Loaded(1);
+				}
+			}
+		}
+
+		/// <summary>Leaves the reader with the back key (which first closes an open side panel).</summary>
+		private static void Leave()
+		{
+			if (Device.CurrentActivity is ReaderActivity reader)
+			{
+				Device.Run(() => reader.CloseSidePanel(false));
+				Device.Back();
+				App.WaitFor(() => Device.CurrentActivity is BookshelfActivity);
+			}
+		}
+
+		public void Dispose() => Leave();
+
+		/// <summary>Chooses an item of BP-2's menu (its dots button) in the "All" grid.</summary>
+		private static void BookMenu(int item)
+		{
+			App.WaitFor(() => Device.Run(() =>
+			{
+				var grid = Device.CurrentActivity.FindViewById<GridView>(Resource.Id.gridViewBooks);
+				var cell = Enumerable.Range(0, grid.ChildCount).Select(grid.GetChildAt).Single(c => c.FindViewById<TextView>(Resource.Id.subtitle).Text == "BP-2");
+				cell.FindViewById<ImageButton>(Resource.Id.dots).PerformClick();
+				return Device.CurrentPopupMenu.Menu.PerformIdentifierAction(item, 0);
+			}));
+		}
+
+
+		/// <summary>A client of the server with the app's session token (a second login would end the app's session).</summary>
+		private HttpClient Server()
+		{
+			var storage = typeof(ILoginService).Assembly.GetType("Zenrizo.BRAVITOR.Clients.Core.WebServiceClients.Internal.Interfaces.IWebServiceAuthenticationStorage");
+			var http = new HttpClient();
+			http.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", (string)storage.GetProperty("CurrentToken").GetValue(app.Kernel.Get(storage)));
+			return http;
+		}
+
+		/// <summary>Puts a bookmark or annotation on the server, as another device of the client's user would.</summary>
+		private static void Save(HttpClient client, string service, string kind, JsonObject item)
+		{
+			using (var http = client)
+			{
+				var body = new JsonObject { [kind] = item }.ToJsonString();
+				Assert.True(http.PutAsync(App.Server + "v1/" + service, new StringContent(body, Encoding.UTF8, "application/json")).Result.IsSuccessStatusCode);
+			}
+		}
+
+		private static JsonObject Annotation(Guid id, int chapter, int start, int end, string marked, string text, int rights) => new JsonObject
+		{
+			["Id"] = id, ["BookId"] = Physics, ["ChapterNumber"] = chapter, ["Created"] = DateTime.UtcNow, ["Modified"] = DateTime.UtcNow, ["StartId"] = Word(start), ["EndId"] = Word(end),
+			["MarkedText"] = marked, ["Text"] = text, ["Rights"] = rights, ["IsDeleted"] = false, ["BookVersion"] = 2
+		};
+
+		/// <summary>Logs in from another device over HTTP (which ends that user's other sessions).</summary>
+		private static HttpClient LogInElsewhere(string email, string password)
+		{
+			var http = new HttpClient();
+			var response = http.PutAsync(App.Server + "v1/Login", new StringContent($"{{\"Username\":\"{email}\",\"Password\":\"{password}\"}}", Encoding.UTF8, "application/json")).Result;
+			http.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", response.Headers.GetValues("Authorization").Single());
+			return http;
+		}
+
+		/// <summary>The server's copy of the app user's bookmark or annotation.</summary>
+		private JsonNode Saved(string service, string list, Guid id)
+		{
+			using (var http = Server())
+			{
+				return JsonNode.Parse(http.GetStringAsync(App.Server + "v1/" + service + "?BookId=" + Physics).Result)[list].AsArray().Single(i => (Guid)i["Id"] == id);
+			}
+		}
+	}
+}
