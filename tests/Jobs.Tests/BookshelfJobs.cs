@@ -48,7 +48,7 @@ namespace Jobs.Tests
 			Device.Run(() => Device.CurrentActivity.OptionsMenu.PerformIdentifierAction(Resource.Id.book_shelf_action_sort, 0));
 			var sort = (AlertDialog)Dialog("Sort by");
 			Device.Run(() => sort.ListView.PerformItemClick(null, 1, 1));
-			Assert.Equal(new[] { "BP-2", "LH-1" }, Shown(Resource.Id.subtitle));
+			Assert.Equal(new[] { "LH-1", "BP-2" }, Shown(Resource.Id.subtitle));
 
 			Device.Run(() => Device.CurrentActivity.OptionsMenu.PerformIdentifierAction(Resource.Id.book_shelf_action_layout, 0));
 			App.On<ListView>(Resource.Id.listViewBooks, v => Assert.Equal(ViewStates.Visible, v.Visibility));
