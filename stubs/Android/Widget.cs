@@ -1,6 +1,6 @@
 // Stand-in for Android (Mono.Android): Android.Widget and Android.Webkit. Widgets keep their state and raise
 // their events; adapter views build one child view per item (all items, there is no scrolling) when the
-// adapter is set or reports a change. The web view remembers what it loads; it runs no scripts.
+// adapter is set or reports a change. The web view remembers what it loads and the scripts it is given; it runs none.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -709,7 +709,7 @@ namespace Android.Webkit
         public bool JavaScriptEnabled { get; set; }
     }
 
-    /// <summary>Remembers the page it was given (Url, Data) and reports it finished; it runs no JavaScript.</summary>
+    /// <summary>Remembers the page (Url, Data) and the scripts it was given and reports the page finished; it runs no JavaScript.</summary>
     public class WebView : ViewGroup
     {
         private readonly Dictionary<string, Java.Lang.Object> interfaces = new Dictionary<string, Java.Lang.Object>();
@@ -722,6 +722,9 @@ namespace Android.Webkit
 
         public string Data { get; private set; }
 
+        /// <summary>The scripts given to <see cref="EvaluateJavascript"/>, in order.</summary>
+        public IList<string> Scripts { get; } = new List<string>();
+
         public WebSettings Settings { get; } = new WebSettings();
 
         public string Url { get; private set; }
@@ -730,7 +733,10 @@ namespace Android.Webkit
 
         /// <summary>No script engine: the result is JavaScript's "no value", the string "null".</summary>
         public void EvaluateJavascript(string script, IValueCallback resultCallback)
-            => Device.Post(() => resultCallback?.OnReceiveValue(new Java.Lang.String("null")));
+        {
+            this.Scripts.Add(script);
+            Device.Post(() => resultCallback?.OnReceiveValue(new Java.Lang.String("null")));
+        }
 
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
         {

@@ -44,14 +44,14 @@ namespace Jobs.Tests
 
 		public static void Write(Stream output, Guid id, short version, string title)
 		{
+			var hash = id.ToString("N").ToUpperInvariant();
 			var entries = new Dictionary<string, byte[]>
 			{
 				[@"meta\meta.xml"] = Encoding.UTF8.GetBytes($"<meta><id>{id}</id><title>{WebUtility.HtmlEncode(title)}</title><authors><author><name>Ada Writer</name></author></authors><shortname>{id.ToString().Substring(0, 4)}</shortname><abstract>A book to read in tests.</abstract><update>{version}</update></meta>"),
-				[@"meta\toc.xml"] = Encoding.UTF8.GetBytes("<toc>" + string.Concat(Chapters.Select((c, i) => $"<chapter name=\"Chapter {i + 1}\" path=\"ch{i + 1}.html\"/>")) + "</toc>")
+				[@"meta\toc.xml"] = Encoding.UTF8.GetBytes($"<toc><chapter name=\"Chapter 1\" path=\"ch1.html\"/><chapter name=\"Chapter 2\" path=\"ch2.html\"><chapter name=\"The storm\" path=\"ch2.html#{BravitorId.Parse(hash + "00000").SetLocationPart(1)}\"/></chapter></toc>")
 			};
 			for (var i = 0; i < Chapters.Length; i++)
 			{
-				var hash = id.ToString("N").ToUpperInvariant();
 				var words = Chapters[i].Split(' ').Select((w, n) => $"<span class=\"bravitor-word\" id=\"{BravitorId.Parse(hash + "00000").SetLocationPart(n)}\">{w} </span>");
 				var html = $"<html><head><title>Chapter {i + 1}</title></head><body><h1>Chapter {i + 1}</h1><p>{string.Concat(words)}</p></body></html>";
 				using (var gzipped = new MemoryStream())

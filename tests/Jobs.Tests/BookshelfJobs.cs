@@ -36,6 +36,8 @@ namespace Jobs.Tests
 		[Fact]
 		public void BookshelfListsTheUsersBooksByCategorySortsTogglesAndLoadsCovers()
 		{
+			// No book is being read, which the bookshelf would put first whatever the order.
+			CurrentlyReadingHelper.SetCurrentlyReadingBookId(BaseApp.SettingsStore, "anna@example.com", string.Empty);
 			OpenBookshelf();
 			var bar = Device.Run(() => Device.CurrentActivity.ActionBar);
 			var categories = (ArrayAdapter<string>)bar.NavigationAdapter;

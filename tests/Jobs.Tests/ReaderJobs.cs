@@ -53,6 +53,7 @@ namespace Jobs.Tests
 			Leave();
 			Open(false);
 			Loaded(2);
+			Told("scrollToElementByBravitorId", $"'{Word(3)}',-80");
 		}
 
 		[Fact]
@@ -60,11 +61,15 @@ namespace Jobs.Tests
 		{
 			Open();
 			App.On<Button>(Resource.Id.bottomPanel_contents, v => v.PerformClick());
-			Assert.Equal(new[] { "Chapter 1", "Chapter 2" }, Rows(Resource.Id.sidepanel_listview));
-
-			Device.Back();
-			Send("navigateToChapter", "2", "#" + Word(5));
+			App.On<ExpandableListView>(Resource.Id.sidepanel_listview, v => v.PerformItemClick(null, 1, 1));
+			Assert.Equal(new[] { "Chapter 1", "Chapter 2", "The storm" }, Rows(Resource.Id.sidepanel_listview));
+			App.On<ExpandableListView>(Resource.Id.sidepanel_listview, v => v.PerformItemClick(null, 2, 2));
 			Loaded(2);
+			Told("handleInBookLink", $"'#{Word(1)}'");
+
+			Send("navigateToChapter", "1", "#" + Word(5));
+			Loaded(1);
+			Told("handleInBookLink", $"'#{Word(5)}'");
 		}
 
 		[Fact]
@@ -191,6 +196,70 @@ namespace Jobs.Tests
 			}));
 		}
 
+		/// <summary>The page as the reader builds it from the book's chapter: the words in their spans, the reader's script, style and templates.</summary>
+		[Fact]
+		public void TheChapterPageHoldsTheBooksWordsWithTheReadersScriptAndStyle()
+		{
+			Open();
+			var html = WebView.Data;
+			foreach (var (word, n) in Books.Chapters[0].Split(' ').Select((w, n) => (w, n)))
+			{
+				Assert.Contains($"<span class=\"bravitor-word\" id=\"{Word(n)}\">{word} </span>", html);
+			}
+
+			Assert.Contains("fromClient: { call: function (module, method, args)", html);
+			Assert.Contains(".annotation.own {", html);
+			Assert.Contains("id=\"annotator-menu\"", html);
+			Assert.Matches(@"window\.defaultAnnotationRights = \d+;", html);
+			Assert.DoesNotMatch(@"\[\w+_Text\]|<%", html);
+		}
+
+		/// <summary>The page's bridge calls are the reader's: one it does not know, or with the wrong number of arguments, changes nothing; a link within the chapter is left to the web view.</summary>
+		[Fact]
+		public void ThePagesUnknownOrMalformedBridgeCallsAreIgnored()
+		{
+			Open();
+			Assert.True(Send("noSuchCall", "2"));
+			Assert.True(Send("navigateToChapter", "2"));
+			Assert.False(Device.Run(() => ((ReaderActivity)Device.CurrentActivity).HandleLink("#" + Word(2))));
+			Assert.Equal(1, Device.Run(() => ((ReaderActivity)Device.CurrentActivity).ViewModel.CurrentChapter));
+		}
+
+		/// <summary>After the page's bridge is ready the reader hands it the display and annotation settings, and the search hits of the chapter shown.</summary>
+		[Fact]
+		public void TheReaderHandsThePageItsSettingsAndTheSearchHitsInTheBridgesFormat()
+		{
+			Open();
+			Told("applySettings", @"\d,'(times|segoe|verdana)','white'", true);
+			Told("applyAnnotationSettings", "'(true|false)','(true|false)','(true|false)'", true);
+
+			App.On<Button>(Resource.Id.readerMenu_loupe, v => v.PerformClick());
+			App.On<EditText>(Resource.Id.sidepanel_search_edit_view, v => v.Text = "storm");
+			App.On<Button>(Resource.Id.sidepanel_search_button, v => v.PerformClick());
+			RowsAre(Resource.Id.sidepanel_book_listview, "Chapter 2", "A storm came over the sea and the light kept the ships away from the rocks. ");
+			App.On<ExpandableListView>(Resource.Id.sidepanel_book_listview, v => v.PerformItemClick(null, 1, 1));
+			Loaded(2);
+			Told("attentionToByPositions", "[1]");
+		}
+
+		/// <summary>Opening a side panel replaces the open one; the back key closes it before it leaves the reader.</summary>
+		[Fact]
+		public void ASidePanelReplacesTheOpenOneAndBackClosesItFirst()
+		{
+			Open();
+			App.On<Button>(Resource.Id.bottomPanel_contents, v => v.PerformClick());
+			App.On<ExpandableListView>(Resource.Id.sidepanel_listview, v => { });
+			App.On<Button>(Resource.Id.readerMenu_info, v => v.PerformClick());
+			App.On<TextView>(Resource.Id.BookInfo_Title, v => { });
+			Assert.Null(Device.Run(() => Device.CurrentActivity.FindViewById(Resource.Id.sidepanel_listview)));
+
+			Device.Back();
+			App.WaitFor(() => Device.Run(() => Device.CurrentActivity.FindViewById(Resource.Id.sidePanel).Visibility == ViewStates.Gone && Device.CurrentActivity.FindViewById(Resource.Id.BookInfo_Title) == null));
+			Assert.IsType<ReaderActivity>(Device.CurrentActivity);
+			Device.Back();
+			App.WaitFor(() => Device.CurrentActivity is BookshelfActivity);
+		}
+
 		private static HybridWebView WebView => Device.Run(() => Device.CurrentActivity.FindViewById<HybridWebView>(Resource.Id.reader_webview));
 
 		/// <summary>The text of the page the reader has loaded.</summary>
@@ -199,9 +268,24 @@ namespace Jobs.Tests
 		/// <summary>The id of the n-th word's span, as <see cref="Books"/> numbers them in each chapter.</summary>
 		private static string Word(int n) => BravitorId.Parse(new Guid(Physics).ToString("N").ToUpperInvariant() + "00000").SetLocationPart(n).ToString();
 
-		/// <summary>Sends a message of the page to the app, as appAndroid.js does.</summary>
-		private static void Send(string function, params string[] parameters)
+		/// <summary>Sends a message of the page to the app, as appAndroid.js does; true if the reader took it as its own.</summary>
+		private static bool Send(string function, params string[] parameters)
 			=> Device.Run(() => ((ReaderActivity)Device.CurrentActivity).HandleLink("bridge:" + function + "?" + Uri.EscapeDataString(JsonSerializer.Serialize(parameters))));
+
+		/// <summary>Waits for the reader to hand the web view its call of the page's bookContent method with these arguments (a pattern if asked).</summary>
+		private static void Told(string method, string arguments, bool pattern = false)
+		{
+			var call = Regex.Escape($"bridge.fromClient.call('bookContent', '{method}', [") + (pattern ? arguments : Regex.Escape(arguments)) + Regex.Escape("]);");
+			var view = WebView;
+			try
+			{
+				App.WaitFor(() => Device.Run(() => view.Scripts.Any(s => Regex.IsMatch(s, "^" + call + "$"))));
+			}
+			catch (Exception)
+			{
+				Assert.Contains(Device.Run(() => view.Scripts.ToArray()), s => Regex.IsMatch(s, "^" + call + "$"));
+			}
+		}
 
 		/// <summary>Waits for the chapter's page, then sends its "bridge initialised" message.</summary>
 		private static void Loaded(int chapter)
