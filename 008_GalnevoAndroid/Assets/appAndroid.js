@@ -56,7 +56,11 @@
 				var all = words();
 				positions.forEach(function (p) { if (all[p]) { all[p].classList.add('attention'); } });
 			},
-			handleInBookLink: function (anchor) { scrollToElement(document.getElementById(anchor.replace(/^#/, '')), 0); },
+			// An anchor is an element id, or (for a search hit) the position of a word in the chapter.
+			handleInBookLink: function (anchor) {
+				var id = anchor.replace(/^#/, '');
+				scrollToElement(document.getElementById(id) || (/^\d+$/.test(id) ? words()[Number(id)] : null), 0);
+			},
 			scrollTo: function (position, offset) { scrollToElement(words()[Number(position)], offset); },
 			scrollToElementByBravitorId: function (id, offset) { scrollToElement(document.getElementById(id), offset); }
 		},
