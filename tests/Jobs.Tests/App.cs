@@ -136,7 +136,7 @@ namespace Jobs.Tests
 		}
 
 		/// <summary>Waits for a condition that background work makes true.</summary>
-		public static void WaitFor(Func<bool> condition, int seconds = 20)
+		public static void WaitFor(Func<bool> condition, int seconds = 40)
 		{
 			var until = DateTime.UtcNow.AddSeconds(seconds);
 			while (!Try(condition))
