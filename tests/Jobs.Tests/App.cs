@@ -117,14 +117,41 @@ namespace Jobs.Tests
 			}
 		}
 
-		/// <summary>Logs in on the start screen, as the user does; the device is then activated.</summary>
-		public static void LogIn(string email = "anna@example.com", string password = "anna-secret")
+		/// <summary>
+		/// Logs in on the start screen with the keep-signed-in box as given, as the user does; the device is
+		/// then activated and the DRM screen shows.
+		/// </summary>
+		public static void LogIn(string email = "anna@example.com", string password = "anna-secret", bool keepSignedIn = false)
 		{
 			Show(typeof(StartActivity));
 			On<EditText>(Resource.Id.usernameText, v => v.Text = email);
 			On<EditText>(Resource.Id.passwordText, v => v.Text = password);
+			On<CheckBox>(Resource.Id.keepSignedInCheckbox, box =>
+			{
+				if (box.Checked != keepSignedIn)
+				{
+					box.PerformClick();
+				}
+			});
 			On<Button>(Resource.Id.signInButton, v => v.PerformClick());
 			WaitFor(() => Device.CurrentActivity is DrmActivity);
+		}
+
+		/// <summary>Logs in, then goes on from the DRM screen to the bookshelf.</summary>
+		public static void LogInToBookshelf(string email = "anna@example.com", string password = "anna-secret", bool keepSignedIn = false)
+		{
+			LogIn(email, password, keepSignedIn);
+			On<Button>(Resource.Id.drm_activate_online_mode, v => v.PerformClick());
+			WaitFor(() => Device.CurrentActivity is BookshelfActivity);
+		}
+
+		/// <summary>Logs in from another device over HTTP (which ends that user's other sessions); the client keeps the token.</summary>
+		public static HttpClient LogInElsewhere(string email, string password)
+		{
+			var http = new HttpClient();
+			var response = http.PutAsync(Server + "v1/Login", new StringContent($"{{\"Username\":\"{email}\",\"Password\":\"{password}\"}}", System.Text.Encoding.UTF8, "application/json")).Result;
+			http.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", response.Headers.GetValues("Authorization").Single());
+			return http;
 		}
 
 		/// <summary>Finds a view of the current screen on the UI thread and acts on it.</summary>

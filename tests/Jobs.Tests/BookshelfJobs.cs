@@ -71,7 +71,7 @@ namespace Jobs.Tests
 		{
 			File.Delete(Local());
 			OpenBookshelf();
-			BookMenu(Resource.Id.action_download);
+			BookMenu("LH-1", Resource.Id.action_download);
 			App.WaitFor(() => State() == BookProvider.BookState.Downloaded);
 			Assert.Equal(File.ReadAllBytes(Served), File.ReadAllBytes(Local()));
 			App.WaitFor(() => Cell<View>(Resource.Id.fade).Visibility == ViewStates.Invisible);
@@ -89,10 +89,10 @@ namespace Jobs.Tests
 			{
 				File.Delete(Local());
 				OpenBookshelf();
-				BookMenu(Resource.Id.action_download);
+				BookMenu("LH-1", Resource.Id.action_download);
 				App.WaitFor(() => State() == BookProvider.BookState.Downloading);
 				App.WaitFor(() => Cell<ProgressBar>(Resource.Id.progress).Visibility == ViewStates.Visible);
-				BookMenu(Resource.Id.action_stop_download);
+				BookMenu("LH-1", Resource.Id.action_stop_download);
 				Device.Run(() => ((AlertDialog)Dialog("Stop download")).GetButton((int)DialogButtonType.Positive).PerformClick());
 				App.WaitFor(() => State() == BookProvider.BookState.NotDownloaded);
 				App.WaitFor(() => Cell<ProgressBar>(Resource.Id.progress).Visibility == ViewStates.Invisible);
@@ -111,9 +111,9 @@ namespace Jobs.Tests
 		{
 			File.Delete(Local());
 			OpenBookshelf();
-			BookMenu(Resource.Id.action_download);
+			BookMenu("LH-1", Resource.Id.action_download);
 			App.WaitFor(() => Cell<View>(Resource.Id.fade).Visibility == ViewStates.Invisible);
-			BookMenu(Resource.Id.action_remove);
+			BookMenu("LH-1", Resource.Id.action_remove);
 			Device.Run(() => ((AlertDialog)Dialog("Remove book")).GetButton((int)DialogButtonType.Positive).PerformClick());
 			App.WaitFor(() => State() == BookProvider.BookState.NotDownloaded);
 			Assert.False(File.Exists(Local()));
@@ -130,7 +130,7 @@ namespace Jobs.Tests
 			{
 				File.Delete(Local());
 				OpenBookshelf();
-				BookMenu(Resource.Id.action_import);
+				BookMenu("LH-1", Resource.Id.action_import);
 				var dialog = Dialog("Choose a .bdb2 file");
 				foreach (var name in file.Split('/', StringSplitOptions.RemoveEmptyEntries))
 				{
@@ -154,18 +154,10 @@ namespace Jobs.Tests
 
 		private string Served => Path.Combine(app.ServerFiles, Lighthouse + ".bdb2");
 
-		/// <summary>Logs anna in (with keep-signed-in if asked) and continues from the DRM screen to the bookshelf.</summary>
+		/// <summary>Logs anna in (with keep-signed-in if asked) and waits on the bookshelf for her books.</summary>
 		internal static void OpenBookshelf(bool keepSignedIn = false)
 		{
-			App.Show(typeof(StartActivity));
-			App.On<EditText>(Resource.Id.usernameText, v => v.Text = "anna@example.com");
-			App.On<EditText>(Resource.Id.passwordText, v => v.Text = "anna-secret");
-			App.WaitFor(() => Device.Run(() => Device.CurrentActivity.FindViewById<CheckBox>(Resource.Id.keepSignedInCheckbox) is var box
-				&& (box.Checked == keepSignedIn || box.PerformClick() && box.Checked == keepSignedIn)));
-			App.On<Button>(Resource.Id.signInButton, v => v.PerformClick());
-			App.WaitFor(() => Device.CurrentActivity is DrmActivity);
-			App.On<Button>(Resource.Id.drm_activate_online_mode, v => v.PerformClick());
-			App.WaitFor(() => Device.CurrentActivity is BookshelfActivity);
+			App.LogInToBookshelf(keepSignedIn: keepSignedIn);
 			App.WaitFor(() => Shown(Resource.Id.title).Length > 0);
 		}
 
@@ -193,15 +185,16 @@ namespace Jobs.Tests
 			return Enumerable.Range(0, grid.ChildCount).Select(grid.GetChildAt).Single(c => c.FindViewById<TextView>(Resource.Id.title).Text == "The Lighthouse").FindViewById<T>(id);
 		});
 
-		/// <summary>Chooses an item of The Lighthouse's menu (its dots button).</summary>
-		private static void BookMenu(int item)
+		/// <summary>Chooses an item of a book's menu (its dots button) in the "All" grid.</summary>
+		internal static void BookMenu(string shortName, int item)
 		{
-			var dots = Cell<ImageButton>(Resource.Id.dots);
-			Device.Run(() =>
+			App.WaitFor(() => Device.Run(() =>
 			{
-				dots.PerformClick();
-				Device.CurrentPopupMenu.Menu.PerformIdentifierAction(item, 0);
-			});
+				var grid = Device.CurrentActivity.FindViewById<GridView>(Resource.Id.gridViewBooks);
+				var cell = Enumerable.Range(0, grid.ChildCount).Select(grid.GetChildAt).Single(c => c.FindViewById<TextView>(Resource.Id.subtitle).Text == shortName);
+				cell.FindViewById<ImageButton>(Resource.Id.dots).PerformClick();
+				return Device.CurrentPopupMenu.Menu.PerformIdentifierAction(item, 0);
+			}));
 		}
 
 		private BookProvider.BookState State() => app.Get<BookProvider>().GetBookState(Lighthouse);

@@ -101,7 +101,7 @@ namespace Jobs.Tests
 			Open();
 			var highlight = Guid.NewGuid();
 			Save(Server(), "Annotations", "ChangedAnnotation", Annotation(highlight, 1, 1, 2, "keeper climbed", string.Empty, 0));
-			Save(LogInElsewhere("tom@example.com", "tom-secret"), "Annotations", "ChangedAnnotation", Annotation(Guid.NewGuid(), 2, 1, 1, "storm", "Mind the storm", 1));
+			Save(App.LogInElsewhere("tom@example.com", "tom-secret"), "Annotations", "ChangedAnnotation", Annotation(Guid.NewGuid(), 2, 1, 1, "storm", "Mind the storm", 1));
 
 			app.RunJob("SyncUserContentWithServerJob");
 			App.On<Button>(Resource.Id.bottomPanel_highlightsAndNotes, v => v.PerformClick());
@@ -332,15 +332,15 @@ namespace Jobs.Tests
 		/// <summary>Logs anna in, goes on to the bookshelf, downloads BP-2 if needed and opens it from its menu, at chapter 1 unless resuming.</summary>
 		private void Open(bool atStart = true)
 		{
-			SessionJobs.LogInToBookshelf("anna@example.com", "anna-secret");
+			App.LogInToBookshelf();
 			var books = app.Get<BookProvider>();
 			if (books.GetBookState(Physics) != BookProvider.BookState.Downloaded)
 			{
-				BookMenu(Resource.Id.action_download);
+				BookshelfJobs.BookMenu("BP-2", Resource.Id.action_download);
 				App.WaitFor(() => books.GetBookState(Physics) == BookProvider.BookState.Downloaded);
 			}
 
-			BookMenu(Resource.Id.action_open);
+			BookshelfJobs.BookMenu("BP-2", Resource.Id.action_open);
 			App.WaitFor(() => Device.CurrentActivity is ReaderActivity);
 			if (atStart)
 			{
@@ -368,18 +368,6 @@ namespace Jobs.Tests
 
 		public void Dispose() => Leave();
 
-		/// <summary>Chooses an item of BP-2's menu (its dots button) in the "All" grid.</summary>
-		private static void BookMenu(int item)
-		{
-			App.WaitFor(() => Device.Run(() =>
-			{
-				var grid = Device.CurrentActivity.FindViewById<GridView>(Resource.Id.gridViewBooks);
-				var cell = Enumerable.Range(0, grid.ChildCount).Select(grid.GetChildAt).Single(c => c.FindViewById<TextView>(Resource.Id.subtitle).Text == "BP-2");
-				cell.FindViewById<ImageButton>(Resource.Id.dots).PerformClick();
-				return Device.CurrentPopupMenu.Menu.PerformIdentifierAction(item, 0);
-			}));
-		}
-
 
 		/// <summary>A client of the server with the app's session token (a second login would end the app's session).</summary>
 		private HttpClient Server()
@@ -405,15 +393,6 @@ namespace Jobs.Tests
 			["Id"] = id, ["BookId"] = Physics, ["ChapterNumber"] = chapter, ["Created"] = DateTime.UtcNow, ["Modified"] = DateTime.UtcNow, ["StartId"] = Word(start), ["EndId"] = Word(end),
 			["MarkedText"] = marked, ["Text"] = text, ["Rights"] = rights, ["IsDeleted"] = false, ["BookVersion"] = 2
 		};
-
-		/// <summary>Logs in from another device over HTTP (which ends that user's other sessions).</summary>
-		private static HttpClient LogInElsewhere(string email, string password)
-		{
-			var http = new HttpClient();
-			var response = http.PutAsync(App.Server + "v1/Login", new StringContent($"{{\"Username\":\"{email}\",\"Password\":\"{password}\"}}", Encoding.UTF8, "application/json")).Result;
-			http.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", response.Headers.GetValues("Authorization").Single());
-			return http;
-		}
 
 		/// <summary>The server's copy of the app user's bookmark or annotation.</summary>
 		private JsonNode Saved(string service, string list, Guid id)

@@ -32,29 +32,12 @@ namespace Jobs.Tests
 			this.app = app;
 		}
 
-		/// <summary>Logs in on the start screen with the keep-signed-in box as given, then goes on to the bookshelf.</summary>
-		internal static void LogInToBookshelf(string email, string password, bool keepSignedIn = false)
-		{
-			App.Show(typeof(StartActivity));
-			App.On<EditText>(Resource.Id.usernameText, v => v.Text = email);
-			App.On<EditText>(Resource.Id.passwordText, v => v.Text = password);
-			if (keepSignedIn)
-			{
-				App.WaitFor(() => Device.Run(() => Device.CurrentActivity.FindViewById<CheckBox>(Resource.Id.keepSignedInCheckbox).PerformClick()));
-			}
-
-			App.On<Button>(Resource.Id.signInButton, v => v.PerformClick());
-			App.WaitFor(() => Device.CurrentActivity is DrmActivity);
-			App.On<Button>(Resource.Id.drm_activate_online_mode, v => v.PerformClick());
-			App.WaitFor(() => Device.CurrentActivity is BookshelfActivity);
-		}
-
 		[Theory]
 		[InlineData(true)]
 		[InlineData(false)]
 		public void AutoLoginLogsInAgainOnlyWithKeepSignedIn(bool keepSignedIn)
 		{
-			LogInToBookshelf("anna@example.com", "anna-secret", keepSignedIn);
+			App.LogInToBookshelf(keepSignedIn: keepSignedIn);
 
 			// What MainActivity runs on the next start: the auto login, the device activation, then the DRM step.
 			var login = app.Get<ILoginService>();
@@ -74,7 +57,7 @@ namespace Jobs.Tests
 		[Fact]
 		public void LogOutFromTheBookshelfMenuEndsTheSession()
 		{
-			LogInToBookshelf("anna@example.com", "anna-secret", true);
+			App.LogInToBookshelf(keepSignedIn: true);
 			App.WaitFor(() => app.Get<ILoginService>().AutoLoginAsync().Result.Status == LoginStatus.Successfull);
 
 			Device.Run(() => Device.CurrentActivity.OptionsMenu.PerformIdentifierAction(Resource.Id.book_shelf_action_logout, 0));
@@ -166,7 +149,7 @@ namespace Jobs.Tests
 		public void ASecondLoginElsewhereKicksTheSessionWithItsDialog()
 		{
 			App.LogIn();
-			LogInElsewhere("anna@example.com", "anna-secret").Dispose();
+			App.LogInElsewhere("anna@example.com", "anna-secret").Dispose();
 
 			// The app's session check, which runs every few seconds, now.
 			app.RunJob("CheckSessionStateJob");
@@ -195,7 +178,7 @@ namespace Jobs.Tests
 		[Fact]
 		public void TheAboutDialogOpensFromTheBookshelfMenuAndClosesOnlyWithOk()
 		{
-			LogInToBookshelf("anna@example.com", "anna-secret");
+			App.LogInToBookshelf();
 			Device.Run(() => Device.CurrentActivity.OptionsMenu.PerformIdentifierAction(Resource.Id.book_shelf_action_about, 0));
 
 			App.WaitFor(() => Device.CurrentDialog is AlertDialog d && d.Title == "About Galnevo");
@@ -208,7 +191,7 @@ namespace Jobs.Tests
 		[Fact]
 		public void TheServerGoingAwayAndComingBackWithoutTheSessionShowItsDialogsAndSignsOut()
 		{
-			LogInToBookshelf("anna@example.com", "anna-secret");
+			App.LogInToBookshelf();
 			app.StopServer();
 			try
 			{
@@ -242,21 +225,12 @@ namespace Jobs.Tests
 		}
 
 
-		/// <summary>Logs in from another device over HTTP; the client keeps the new session's token.</summary>
-		private static HttpClient LogInElsewhere(string email, string password)
-		{
-			var http = new HttpClient();
-			var response = http.PutAsync(App.Server + "v1/Login", Json(new { Username = email, Password = password })).Result;
-			http.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", response.Headers.GetValues("Authorization").Single());
-			return http;
-		}
-
 		private static StringContent Json(object body) => new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json");
 
 		/// <summary>Activates a device for the user from another device, in place of another one if given.</summary>
 		private static void ActivateElsewhere(string email, string password, string device, string description, string replaced = null)
 		{
-			using (var http = LogInElsewhere(email, password))
+			using (var http = App.LogInElsewhere(email, password))
 			{
 				var body = new { ActivatedEnvironmentIdentifier = device, ActivateDeviceDescription = description, DeActivatedEnvironmentIdentifier = replaced };
 				Assert.True(http.PutAsync(App.Server + "v1/ActivatedDevices", Json(body)).Result.IsSuccessStatusCode);

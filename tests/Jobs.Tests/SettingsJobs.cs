@@ -26,7 +26,7 @@ namespace Jobs.Tests
 		/// <summary>The settings screen, from the bookshelf menu.</summary>
 		private static void OpenSettings()
 		{
-			SessionJobs.LogInToBookshelf("anna@example.com", "anna-secret");
+			App.LogInToBookshelf();
 			Device.Run(() => Device.CurrentActivity.OptionsMenu.PerformIdentifierAction(Resource.Id.book_shelf_action_settings, 0));
 			App.WaitFor(() => Device.CurrentActivity is SettingsActivity);
 		}
