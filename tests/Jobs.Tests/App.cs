@@ -19,6 +19,7 @@ using Galnevo.PCL.Infrastructure;
 using Ninject;
 using Zenrizo.BRAVITOR.Clients.Core.BackgroundWork;
 using Zenrizo.BRAVITOR.Clients.Core.DomainServices;
+using Zenrizo.BRAVITOR.Clients.Core.Models.Application;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -123,7 +124,7 @@ namespace Jobs.Tests
 		/// </summary>
 		public static void LogIn(string email = "anna@example.com", string password = "anna-secret", bool keepSignedIn = false)
 		{
-			Show(typeof(StartActivity));
+			ShowStartScreen();
 			On<EditText>(Resource.Id.usernameText, v => v.Text = email);
 			On<EditText>(Resource.Id.passwordText, v => v.Text = password);
 			On<CheckBox>(Resource.Id.keepSignedInCheckbox, box =>
@@ -135,6 +136,27 @@ namespace Jobs.Tests
 			});
 			On<Button>(Resource.Id.signInButton, v => v.PerformClick());
 			WaitFor(() => Device.CurrentActivity is DrmActivity);
+		}
+
+		/// <summary>
+		/// Shows the start screen and waits for the logout it runs in the background (StartViewModel.Logout), which
+		/// would otherwise remove a user who logs in before it ends: the user context is removed and the session closed.
+		/// </summary>
+		public static void ShowStartScreen()
+		{
+			var contexts = ServiceLocator.Container.GetInstance<IUserContextChangeCoordinator>();
+			var changed = false;
+			EventHandler removed = (s, e) => changed = true;
+			contexts.UserContextChanged += removed;
+			try
+			{
+				Show(typeof(StartActivity));
+				WaitFor(() => changed && !ServiceLocator.Container.GetInstance<Func<UserContext>>()().IsLoggedInUser && !ServiceLocator.Container.GetInstance<IServerConnectionStateProvider>().LoggedInToServer);
+			}
+			finally
+			{
+				contexts.UserContextChanged -= removed;
+			}
 		}
 
 		/// <summary>Logs in, then goes on from the DRM screen to the bookshelf.</summary>

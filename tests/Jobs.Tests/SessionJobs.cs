@@ -127,8 +127,7 @@ namespace Jobs.Tests
 		public void TheDrmScreenListsTheDevicesAndReplacesOneAtTheLimit()
 		{
 			// Tom's phone fills the second of the server's two places, where this device may have been.
-			App.Show(typeof(StartActivity));
-			App.WaitFor(() => !app.Get<IServerConnectionStateProvider>().LoggedInToServer);
+			App.ShowStartScreen();
 			var thisDevice = app.Get<ISystemInfoProvider>().GetSystemHardwareIdAsync().Result;
 			ActivateElsewhere("tom@example.com", "tom-secret", "9d3b3c4e-54a4-4f4e-8a43-3f2d8d0c1a77", "Phone", thisDevice);
 

@@ -63,9 +63,9 @@ namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal
                 // Set only after the user context is in place, so a failed context switch leaves
                 // the stay-signed-in choice untouched.
                 this.webServiceAuthenticationStorage.KeepUserLoggedIn = keepUserLoggedIn;
-                // Queued only after context and stay-signed-in are set, so the job runs for the
-                // new user.
-                this.backgroundJobRunner.TriggerJobExecution(typeof(OpenSessionJob));
+                // Run only after context and stay-signed-in are set, so the job runs for the new
+                // user.
+                await this.OpenSessionAsync().ConfigureAwait(false);
             }
 
             return loginResult;
@@ -94,12 +94,28 @@ namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal
                 // A restored session is always kept signed in, whatever was chosen at the first
                 // sign-in.
                 this.webServiceAuthenticationStorage.KeepUserLoggedIn = true;
-                this.backgroundJobRunner.TriggerJobExecution(typeof(OpenSessionJob));
+                await this.OpenSessionAsync().ConfigureAwait(false);
 
                 return new LoginResult() { Status = LoginStatus.Successfull };
             }
 
             return new LoginResult() { Status = LoginStatus.Failed };
+        }
+
+        /// <summary>
+        /// Opens the server session of the user just logged in and waits for it, so the token is
+        /// stored before the next screen calls the server; a failure is only logged.
+        /// </summary>
+        private async Task OpenSessionAsync()
+        {
+            try
+            {
+                await this.backgroundJobRunner.RunJobImmediatelyAsync(typeof(OpenSessionJob)).ConfigureAwait(false);
+            }
+            catch (System.Exception exception)
+            {
+                this.logger.Error("Error while opening the session with the server after the login.", exception);
+            }
         }
     }
 }
