@@ -22,6 +22,12 @@ namespace Android
 
             public const int Home = 16908332;
         }
+
+        public sealed class Layout
+        {
+            /// <summary>The platform's one-TextView spinner row.</summary>
+            public const int SimpleSpinnerItem = 17367048;
+        }
     }
 }
 

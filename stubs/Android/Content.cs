@@ -393,6 +393,8 @@ namespace Android.Content.Res
 
         public string GetString(int id) => ResourceFiles.String(id, this.Configuration.Locale.Language);
 
+        public string[] GetStringArray(int id) => ResourceFiles.StringArray(id);
+
         public void UpdateConfiguration(Configuration config, DisplayMetrics metrics)
         {
             this.Configuration = config ?? this.Configuration;
@@ -499,6 +501,8 @@ namespace Android.Util
 
     public class DisplayMetrics : Java.Lang.Object
     {
+        public float Density { get; internal set; } = 1;
+
         public float Xdpi { get; internal set; } = 160;
 
         public float Ydpi { get; internal set; } = 160;

@@ -448,6 +448,15 @@ namespace Android.Runtime
             throw new KeyNotFoundException("String resource '" + name + "' is not in " + Path.Combine(Device.ResourceDir, "values"));
         }
 
+        /// <summary>The items of a string-array in values/.</summary>
+        public static string[] StringArray(int id)
+        {
+            var name = Name("array", id) ?? throw new KeyNotFoundException("Array resource ID #0x" + id.ToString("x"));
+            var dir = Path.Combine(Device.ResourceDir, "values");
+            var array = Directory.GetFiles(dir, "*.xml").SelectMany(f => XDocument.Load(f).Root.Elements("string-array")).FirstOrDefault(e => (string)e.Attribute("name") == name);
+            return array?.Elements("item").Select(e => Unescape(e.Value)).ToArray() ?? throw new KeyNotFoundException("Array resource '" + name + "' is not in " + dir);
+        }
+
         public static XElement Xml(string folder, int id)
         {
             var kind = folder == "anim" ? "animation" : folder;

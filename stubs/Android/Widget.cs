@@ -145,10 +145,12 @@ namespace Android.Widget
                 return false;
             }
 
-            this.Checked = !this.Checked;
+            this.Toggle();
             base.PerformClick();
             return true;
         }
+
+        public virtual void Toggle() => this.Checked = !this.Checked;
     }
 
     public class CheckBox : CompoundButton
@@ -157,6 +159,37 @@ namespace Android.Widget
             : base(context, attrs)
         {
         }
+    }
+
+    /// <summary>A tap checks it (it does not uncheck) and unchecks the others of its group.</summary>
+    public class RadioButton : CompoundButton
+    {
+        public RadioButton(Context context, IAttributeSet attrs = null)
+            : base(context, attrs)
+        {
+        }
+
+        public override void Toggle() => (this.Parent as RadioGroup)?.Check(this.Id);
+    }
+
+    public class RadioGroup : LinearLayout
+    {
+        public RadioGroup(Context context, IAttributeSet attrs = null)
+            : base(context, attrs)
+        {
+        }
+
+        public int CheckedRadioButtonId => this.Buttons().FirstOrDefault(b => b.Checked)?.Id ?? -1;
+
+        public void Check(int id)
+        {
+            foreach (var button in this.Buttons())
+            {
+                button.Checked = button.Id == id;
+            }
+        }
+
+        private IEnumerable<RadioButton> Buttons() => Enumerable.Range(0, this.ChildCount).Select(this.GetChildAt).OfType<RadioButton>();
     }
 
     public class ImageView : View
@@ -546,7 +579,7 @@ namespace Android.Widget
         /// <summary>Inflates the item layout and puts the item's text into its (first) TextView.</summary>
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            var view = convertView ?? (this.resource != 0 ? LayoutInflater.From(this.context).Inflate(this.resource, parent, false) : new TextView(this.context));
+            var view = convertView ?? (ResourceFiles.Name("layout", this.resource) != null ? LayoutInflater.From(this.context).Inflate(this.resource, parent, false) : new TextView(this.context));
             var text = FirstText(view);
             if (text != null)
             {
