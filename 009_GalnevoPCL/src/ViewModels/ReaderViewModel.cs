@@ -903,6 +903,7 @@ namespace Galnevo.PCL.ViewModels
             var annotationPersistableUserContent = this.ownAnnotations.Single(x => x.Id == annotationId);
             annotationPersistableUserContent.Rights = rights;
             annotationPersistableUserContent.Text = newText;
+            annotationPersistableUserContent.Modified = DateTime.UtcNow;
 
             this.userContentManager.UpdateAnnotation(annotationPersistableUserContent);
 
