@@ -2,7 +2,7 @@
 // the page calls C# through bridge.toClient(name, args...), which loads "bridge:name?<JSON array>"
 // (ReaderActivity.HandleLink). Words are the chapter's "bravitor-word" spans, in location order.
 (function () {
-	var queue = [], busy = false, positionTimer = null;
+	var queue = [], busy = false, positionTimer = null, selectionTimer = null, selecting = false;
 	function words() { return document.querySelectorAll('.bravitor-word'); }
 	function flush() {
 		if (busy || !queue.length) { return; }
@@ -107,6 +107,20 @@
 			return;
 		}
 		e.preventDefault();
+	});
+	// A selection: began, ended once it rests (its box "left;top;right;bottom" in whole CSS pixels), canceled.
+	document.addEventListener('selectionchange', function () {
+		var selection = window.getSelection();
+		clearTimeout(selectionTimer);
+		if (selection.isCollapsed || !selection.rangeCount) {
+			if (selecting) { selecting = false; toClient('selectionCanceled'); }
+			return;
+		}
+		if (!selecting) { selecting = true; toClient('selectionBegan'); }
+		selectionTimer = setTimeout(function () {
+			var box = selection.getRangeAt(0).getBoundingClientRect();
+			toClient('selectionEnded', [box.left, box.top, box.right, box.bottom].map(Math.round).join(';'));
+		}, 500);
 	});
 	window.addEventListener('scroll', function () {
 		clearTimeout(positionTimer);

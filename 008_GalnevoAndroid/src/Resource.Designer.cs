@@ -1114,6 +1114,10 @@ namespace Galnevo.Android
 			
 			public const int usernameText = 2131427627;
 			
+			public const int bottomPanel_addBookmark = 2131427628;
+			
+			public const int bottomPanel_textSize = 2131427629;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

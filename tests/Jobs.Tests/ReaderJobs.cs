@@ -26,7 +26,7 @@ namespace Jobs.Tests
 	/// the reader with the back key, as the user does.
 	/// </summary>
 	[Collection("app")]
-	public class ReaderJobs : IDisposable
+	public partial class ReaderJobs : IDisposable
 	{
 		private const string Physics = "84dbacd7-c8ab-4603-9b23-952e18c8ec58";
 
@@ -92,7 +92,7 @@ namespace Jobs.Tests
 			RowsAre(Resource.Id.bookmarksSidePanelListView, "No entries");
 			app.RunJob("SaveUserContentJob");
 			app.RunJob("SyncUserContentWithServerJob");
-			Assert.True((bool)Saved("Bookmarks", "ReadingUserBookmarks", id)["IsDeleted"]);
+			Assert.True((bool)Saved("Bookmarks", "ReadingUserBookmarks", i => (Guid)i["Id"] == id)["IsDeleted"]);
 		}
 
 		[Fact]
@@ -124,7 +124,7 @@ namespace Jobs.Tests
 			RowsAre(Resource.Id.sidepanel_listview, trainer);
 			app.RunJob("SaveUserContentJob");
 			app.RunJob("SyncUserContentWithServerJob");
-			Assert.True((bool)Saved("Annotations", "ReadingUserAnnotations", highlight)["IsDeleted"]);
+			Assert.True((bool)Saved("Annotations", "ReadingUserAnnotations", i => (Guid)i["Id"] == highlight)["IsDeleted"]);
 		}
 
 		[Theory]
@@ -272,10 +272,10 @@ namespace Jobs.Tests
 		private static bool Send(string function, params string[] parameters)
 			=> Device.Run(() => ((ReaderActivity)Device.CurrentActivity).HandleLink("bridge:" + function + "?" + Uri.EscapeDataString(JsonSerializer.Serialize(parameters))));
 
-		/// <summary>Waits for the reader to hand the web view its call of the page's bookContent method with these arguments (a pattern if asked).</summary>
-		private static void Told(string method, string arguments, bool pattern = false)
+		/// <summary>Waits for the reader to hand the web view its call of the page's method (of bookContent unless given) with these arguments (a pattern if asked).</summary>
+		private static void Told(string method, string arguments, bool pattern = false, string module = "bookContent")
 		{
-			var call = Regex.Escape($"bridge.fromClient.call('bookContent', '{method}', [") + (pattern ? arguments : Regex.Escape(arguments)) + Regex.Escape("]);");
+			var call = Regex.Escape($"bridge.fromClient.call('{module}', '{method}', [") + (pattern ? arguments : Regex.Escape(arguments)) + Regex.Escape("]);");
 			var view = WebView;
 			try
 			{
@@ -394,12 +394,12 @@ namespace Jobs.Tests
 			["MarkedText"] = marked, ["Text"] = text, ["Rights"] = rights, ["IsDeleted"] = false, ["BookVersion"] = 2
 		};
 
-		/// <summary>The server's copy of the app user's bookmark or annotation.</summary>
-		private JsonNode Saved(string service, string list, Guid id)
+		/// <summary>The server's copy of the app user's bookmark or annotation that fits, if it has one.</summary>
+		private JsonNode Saved(string service, string list, Func<JsonNode, bool> which)
 		{
 			using (var http = Server())
 			{
-				return JsonNode.Parse(http.GetStringAsync(App.Server + "v1/" + service + "?BookId=" + Physics).Result)[list].AsArray().Single(i => (Guid)i["Id"] == id);
+				return JsonNode.Parse(http.GetStringAsync(App.Server + "v1/" + service + "?BookId=" + Physics).Result)[list].AsArray().SingleOrDefault(i => which(i));
 			}
 		}
 	}
