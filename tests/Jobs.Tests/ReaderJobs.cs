@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
@@ -179,7 +180,7 @@ namespace Jobs.Tests
 			App.On<TextView>(Resource.Id.BookInfo_Abstract, v => Assert.Equal("A book to read in tests.", v.Text));
 		}
 
-		/// <summary>The server has two files for BP-2; the trainers' one is not for anna.</summary>
+		/// <summary>The server has two files for BP-2; the trainers' one is not for anna. A tap on a file downloads it.</summary>
 		[Fact]
 		public void TheFilesPanelListsTheServersAdditionalFilesOfTheBook()
 		{
@@ -194,6 +195,12 @@ namespace Jobs.Tests
 				var list = Device.CurrentActivity.FindViewById<ListView>(Resource.Id.Additional_Files_ListView);
 				return Enumerable.Range(0, list.ChildCount).Select(i => list.GetChildAt(i).FindViewById<TextView>(Resource.Id.title).Text).SequenceEqual(new[] { "Formula sheet" });
 			}));
+
+			var downloaded = Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads).ToString(), "formulas.txt");
+			File.Delete(downloaded);
+			App.On<ListView>(Resource.Id.Additional_Files_ListView, v => v.PerformItemClick(null, 0, 0));
+			App.WaitFor(() => Device.LastToast == "formulas.txt");
+			Assert.Equal(File.ReadAllBytes(Path.Combine(app.ServerFiles, "formulas.txt")), File.ReadAllBytes(downloaded));
 		}
 
 		/// <summary>The page as the reader builds it from the book's chapter: the words in their spans, the reader's script, style and templates.</summary>

@@ -26,8 +26,8 @@ namespace Galnevo.Android.Views.Components
 		}
 
 		/// <summary>
-		/// Count comes from the field and not from the base adapter, so UpdateList can swap the
-		/// list without touching the base adapter's own copy.
+		/// Count and GetItem come from the field and not from the base adapter, so UpdateList can
+		/// swap the list without touching the base adapter's own copy.
 		/// </summary>
 		public override int Count
 		{
@@ -35,6 +35,11 @@ namespace Galnevo.Android.Views.Components
 			{
 				return this.data.Count;
 			}
+		}
+
+		public new AdditionalFile GetItem(int position)
+		{
+			return this.data[position];
 		}
 
 		public override View GetView(int position, View convertView, ViewGroup parent)
