@@ -590,7 +590,8 @@ namespace Android.Graphics
             this.Data = data;
         }
 
-        internal byte[] Data { get; }
+        /// <summary>The image file's bytes, as decoded.</summary>
+        public byte[] Data { get; }
     }
 
     public static class BitmapFactory

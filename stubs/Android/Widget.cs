@@ -199,8 +199,12 @@ namespace Android.Widget
         {
         }
 
+        /// <summary>The bitmap last given to <see cref="SetImageBitmap"/>.</summary>
+        public Android.Graphics.Bitmap Bitmap { get; private set; }
+
         public void SetImageBitmap(Android.Graphics.Bitmap bm)
         {
+            this.Bitmap = bm;
         }
 
         public void SetImageResource(int resId)
@@ -782,6 +786,8 @@ namespace Android.Webkit
             this.Data = null;
             this.Loaded(url);
         }
+
+        public WebViewClient WebViewClient => this.client;
 
         public void SetWebViewClient(WebViewClient client) => this.client = client ?? new WebViewClient();
 

@@ -6,6 +6,8 @@ using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
+using Android.App;
+using Android.Content;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
@@ -201,6 +203,28 @@ namespace Jobs.Tests
 			App.On<ListView>(Resource.Id.Additional_Files_ListView, v => v.PerformItemClick(null, 0, 0));
 			App.WaitFor(() => Device.LastToast == "formulas.txt");
 			Assert.Equal(File.ReadAllBytes(Path.Combine(app.ServerFiles, "formulas.txt")), File.ReadAllBytes(downloaded));
+		}
+
+		/// <summary>The image of chapter 1 is served to the page by the reader's web view client, and a tap on it shows it in a dialog.</summary>
+		[Fact]
+		public void ABookImageIsServedToThePageAndShownWhenTapped()
+		{
+			Open();
+			var src = Regex.Match(WebView.Data, "<img src=\"([^\"]+)\"").Groups[1].Value;
+			var image = File.ReadAllBytes(Path.Combine(app.ServerFiles, Physics + ".png"));
+			var served = Device.Run(() => WebView.WebViewClient.ShouldInterceptRequest(WebView, src));
+			using (var data = served.Data)
+			using (var bytes = new MemoryStream())
+			{
+				data.CopyTo(bytes);
+				Assert.Equal("image/png", served.MimeType);
+				Assert.Equal(image, bytes.ToArray());
+			}
+
+			Assert.True(Send("bookImageClicked", src));
+			var dialog = Device.Run(() => (AlertDialog)Device.CurrentDialog);
+			Assert.Equal(image, Device.Run(() => dialog.ContentView.FindViewById<ImageView>(Resource.Id.bookImageView).Bitmap.Data));
+			Device.Run(() => dialog.GetButton((int)DialogButtonType.Negative).PerformClick());
 		}
 
 		/// <summary>The page as the reader builds it from the book's chapter: the words in their spans, the reader's script, style and templates.</summary>

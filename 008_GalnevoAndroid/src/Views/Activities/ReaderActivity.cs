@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
+using Android.Graphics;
 using Android.OS;
 using Android.Views;
 using Android.Webkit;
@@ -34,6 +35,7 @@ namespace Galnevo.Android.Views.Activities
         private const string BridgeScheme = "bridge:";
 
         private HybridWebView webView;
+        private ReaderLinkClient client;
         private ReaderSidePanelFragment sidePanel;
 
         /// <summary>
@@ -114,7 +116,7 @@ namespace Galnevo.Android.Views.Activities
             SetContentView(Resource.Layout.ReaderScreen);
 
             this.webView = FindViewById<HybridWebView>(Resource.Id.reader_webview);
-            var client = new ReaderLinkClient(this);
+            this.client = new ReaderLinkClient(this);
             client.OnFinished += () => this.webView.OnFinished?.Invoke();
             this.webView.SetWebViewClient(client);
             this.ViewModel.HybridWebView = this.webView;
@@ -125,6 +127,7 @@ namespace Galnevo.Android.Views.Activities
             this.ViewModel.OnOwnAnnotationClicked += this.HandleOwnAnnotationClicked;
             this.ViewModel.OnTeacherAnnotationClicked += this.HandleOthersAnnotationClicked;
             this.ViewModel.OnClassmateAnnotationClicked += this.HandleOthersAnnotationClicked;
+            this.ViewModel.OnShowImage += this.HandleShowImage;
 
             var bridge = this.ViewModel.ReaderToJsBridge;
             bridge.SelectionBegan += this.HideSelectedTextMenu;
@@ -177,6 +180,7 @@ namespace Galnevo.Android.Views.Activities
                 this.ViewModel.OnOwnAnnotationClicked -= this.HandleOwnAnnotationClicked;
                 this.ViewModel.OnTeacherAnnotationClicked -= this.HandleOthersAnnotationClicked;
                 this.ViewModel.OnClassmateAnnotationClicked -= this.HandleOthersAnnotationClicked;
+                this.ViewModel.OnShowImage -= this.HandleShowImage;
             }
 
             base.OnDestroy();
@@ -360,6 +364,22 @@ namespace Galnevo.Android.Views.Activities
                     this.ViewModel.ActionTrigger.FireAndForget(delete, "Deleting a note");
                 };
             }
+        }
+
+        /// <summary>
+        /// Shows a book image tapped in the page, read as the web view client serves it to the page.
+        /// </summary>
+        private void HandleShowImage(string bookId, string version, string imageName)
+        {
+            var view = this.LayoutInflater.Inflate(Resource.Layout.BookImageShowDialog, null);
+            using (var image = this.client.ShouldInterceptRequest(this.webView, "galnevo:///" + bookId + "/" + version + "/" + imageName).Data)
+            using (var bytes = new MemoryStream())
+            {
+                image.CopyTo(bytes);
+                view.FindViewById<ImageView>(Resource.Id.bookImageView).SetImageBitmap(BitmapFactory.DecodeByteArray(bytes.ToArray(), 0, (int)bytes.Length));
+            }
+
+            new AlertDialog.Builder(this).SetView(view).SetNegativeButton(Resource.String.Annotation_Close_Text, (sender, e) => { }).Show();
         }
 
         private void ShowBookmarkDialog()
