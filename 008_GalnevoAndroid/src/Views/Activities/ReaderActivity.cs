@@ -117,8 +117,8 @@ namespace Galnevo.Android.Views.Activities
 
             this.webView = FindViewById<HybridWebView>(Resource.Id.reader_webview);
             this.client = new ReaderLinkClient(this);
-            client.OnFinished += () => this.webView.OnFinished?.Invoke();
-            this.webView.SetWebViewClient(client);
+            this.client.OnFinished += () => this.webView.OnFinished?.Invoke();
+            this.webView.SetWebViewClient(this.client);
             this.ViewModel.HybridWebView = this.webView;
             this.ViewModel.BookshelfBook = this.Arguments.BookshelfBook;
             this.ViewModel.OnBookLoaded += this.HandleBookLoaded;
