@@ -205,7 +205,7 @@ namespace Jobs.Tests
 			Assert.Equal(File.ReadAllBytes(Path.Combine(app.ServerFiles, "formulas.txt")), File.ReadAllBytes(downloaded));
 		}
 
-		/// <summary>The image of chapter 1 is served to the page by the reader's web view client, and a tap on it shows it in a dialog.</summary>
+		/// <summary>The image of chapter 1 is served to the page by the reader's web view client, and a tap on it shows it in a dialog; a tap on one the book lacks shows nothing, and the reader goes on.</summary>
 		[Fact]
 		public void ABookImageIsServedToThePageAndShownWhenTapped()
 		{
@@ -221,6 +221,9 @@ namespace Jobs.Tests
 				Assert.Equal(image, bytes.ToArray());
 			}
 
+			Assert.True(Send("bookImageClicked", src.Substring(0, src.LastIndexOf('/') + 1) + "missing.png"));
+			Assert.Null(Device.Run(() => Device.CurrentDialog));
+			Assert.IsType<ReaderActivity>(Device.CurrentActivity);
 			Assert.True(Send("bookImageClicked", src));
 			var dialog = Device.Run(() => (AlertDialog)Device.CurrentDialog);
 			Assert.Equal(image, Device.Run(() => dialog.ContentView.FindViewById<ImageView>(Resource.Id.bookImageView).Bitmap.Data));

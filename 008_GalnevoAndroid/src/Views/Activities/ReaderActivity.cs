@@ -367,12 +367,18 @@ namespace Galnevo.Android.Views.Activities
         }
 
         /// <summary>
-        /// Shows a book image tapped in the page, read as the web view client serves it to the page.
+        /// Shows a book image tapped in the page, read as the web view client serves it to the page; nothing if it serves none.
         /// </summary>
         private void HandleShowImage(string bookId, string version, string imageName)
         {
+            var served = this.client.ShouldInterceptRequest(this.webView, "galnevo:///" + bookId + "/" + version + "/" + imageName);
+            if (served == null)
+            {
+                return;
+            }
+
             var view = this.LayoutInflater.Inflate(Resource.Layout.BookImageShowDialog, null);
-            using (var image = this.client.ShouldInterceptRequest(this.webView, "galnevo:///" + bookId + "/" + version + "/" + imageName).Data)
+            using (var image = served.Data)
             using (var bytes = new MemoryStream())
             {
                 image.CopyTo(bytes);
