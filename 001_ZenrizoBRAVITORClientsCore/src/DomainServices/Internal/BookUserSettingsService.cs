@@ -181,10 +181,19 @@ namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal
                 return null;
             }
 
-            // An exception from the server call is not caught here, so it reaches the caller of
-            // GetBookUserSettingsOrDefaultAsync instead of falling back to the local cache.
-            var bookUserSettings = await this.onlineBookUserSettingsProvider.GetBookUserSettingsAsync(bookId)
-                .ConfigureAwait(false);
+            // A failure of the server call is only logged and null is returned, so the caller of
+            // GetBookUserSettingsOrDefaultAsync falls back to the local cache.
+            BookUserSettings bookUserSettings;
+            try
+            {
+                bookUserSettings = await this.onlineBookUserSettingsProvider.GetBookUserSettingsAsync(bookId)
+                    .ConfigureAwait(false);
+            }
+            catch (Exception ex)
+            {
+                this.logger.Warn("Could not get BookUserSettings from server. " + ex.Message);
+                return null;
+            }
 
             // Only non-null settings overwrite the cache. If the server returns nothing, the older
             // cached entry stays and is used by the offline fallback.
