@@ -88,21 +88,30 @@ namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal
             // sends it.
             await this.tenantProvider.InitializeAsync().ConfigureAwait(false);
             ConfigurationData configuration = await this.GetConfigurationFromOfflineStorageAsync().ConfigureAwait(false);
+            bool usesDefaults = false;
             if (configuration == null)
             {
                 // Any server failure other than NoServiceForThisClientException arrives here as
                 // null and falls back to defaults. That exception propagates instead, leaving the
                 // cache and offline storage untouched.
-                configuration = await this.GetConfigurationFromServerAsync().ConfigureAwait(false) ??
-                                this.defaultConfigurationProvider.GetDefaultConfiguration();
+                configuration = await this.GetConfigurationFromServerAsync().ConfigureAwait(false);
+                if (configuration == null)
+                {
+                    usesDefaults = true;
+                    configuration = this.defaultConfigurationProvider.GetDefaultConfiguration();
+                }
             }
             // The cache is filled before the offline save, so a failing save only costs
             // persistence, not the in-memory configuration.
             this.memoryStorage.AddOrUpdate(ConfigurationCacheKey, configuration);
+            if (usesDefaults)
+            {
+                return;
+            }
             try
             {
-                // Whatever configuration was chosen above is written, whichever source it came
-                // from.
+                // The configuration chosen above is written unless it came from the built-in
+                // defaults.
                 await this.offlineConfigurationProvider.SaveOfflineConfigurationDataAsync(configuration)
                     .ConfigureAwait(false);
             }
