@@ -48,6 +48,7 @@ namespace Zenrizo.BRAVITOR.Clients.Core.DomainServices.Internal
             if (!userContext.IsComplete)
             {
                 this.logger.Warn("Storing StoreCurrentBookAccessTimeAsync but no book is currently open");
+                return;
             }
 
             var bookId = userContext.Book.Id;
