@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -53,9 +54,10 @@ namespace Zenrizo.BRAVITOR.Clients.Core.JsBridge
 
                 // Anything whose text parses as a double is written bare, so the string "42" also
                 // becomes the number 42.
-                if (double.TryParse(param.ToString(), out numeric))
+                var invariantText = Convert.ToString(param, CultureInfo.InvariantCulture);
+                if (double.TryParse(invariantText, NumberStyles.Float, CultureInfo.InvariantCulture, out numeric))
                 {
-                    parameter = param.ToString();
+                    parameter = invariantText;
                 }
                 else if (param is bool)
                 {
