@@ -35,6 +35,7 @@ namespace Zenrizo.BRAVITOR.Clients.Core.WebServiceClients.Internal
                 try
                 {
                     response = await client.GetAsync(new Uri(url));
+                    response.EnsureSuccessStatusCode();
                 }
                 catch (Exception ex)
                 {
