@@ -175,7 +175,7 @@ namespace Zenrizo.BRAVITOR.Clients.Core.WebServiceClients.Internal
 
             var currentLangauge = currentLanguageProvider.GetCurrentCulture();
             // Sends the current culture name (for example "de-DE") as Accept-Language.
-            httpClient.DefaultRequestHeaders.Add(HttpRequestHeader.AcceptLanguage.ToString(), currentLangauge.ToString());
+            httpClient.DefaultRequestHeaders.Add("Accept-Language", currentLangauge.ToString());
         }
 
         protected int GetStatusCodeFromResponse(HttpResponseMessage response)
