@@ -84,7 +84,7 @@ namespace Zenrizo.BRAVITOR.Clients.Infrastructure
                 return input.Value;
             }
 
-            string srcName = originalSrc;
+            string srcName = "/" + originalSrc;
 
             if (originalSrc.Contains("/"))
             {
@@ -97,8 +97,7 @@ namespace Zenrizo.BRAVITOR.Clients.Infrastructure
             var subDir = subDirs != null ? string.Join("/", subDirs) : string.Empty;
 
             // With basePath "local", subDirs {"book", "img"} and src "x/a.png" this gives
-            // "local/book/img/a.png". With subDirs null it gives "local//a.png" if the src held a
-            // slash, and "locala.png" if it did not.
+            // "local/book/img/a.png". With subDirs null it gives "local//a.png".
             string path = string.Format("{0}/{1}{2}", basePath, subDir, srcName);
 
             // Rewrites the src attribute only inside the matched img tag, and always writes it
@@ -259,6 +258,12 @@ namespace Zenrizo.BRAVITOR.Clients.Infrastructure
             // the current line before the index then wins.
             int lastEndLineIndex = input.LastIndexOf('\n', index);
             int singleCommentLineStart = input.LastIndexOf("//", index);
+
+            // A "//" that follows a colon belongs to a URL scheme and is skipped.
+            while (singleCommentLineStart > 0 && input[singleCommentLineStart - 1] == ':')
+            {
+                singleCommentLineStart = input.LastIndexOf("//", singleCommentLineStart - 1);
+            }
 
             return singleCommentLineStart > lastEndLineIndex;
         }
