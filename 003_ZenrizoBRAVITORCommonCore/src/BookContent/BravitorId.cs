@@ -17,7 +17,7 @@ namespace Zenrizo.BRAVITOR.Common.Core.BookContent
 
 		private string innerIdUnsafeValue;
 
-		private static readonly Random Randomizer = new Random(DateTime.UtcNow.Millisecond);
+		private static readonly Random Randomizer = new Random(Guid.NewGuid().GetHashCode());
 
 		private static readonly Regex AllowedIdCharacters = new Regex("^[0-9A-Fa-f]*$");
 
