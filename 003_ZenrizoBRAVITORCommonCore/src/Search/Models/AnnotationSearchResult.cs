@@ -72,8 +72,8 @@ namespace Zenrizo.BRAVITOR.Common.Core.Search.Models
 
         public override string ToString()
         {        
-            // Throws if AnnotationText is null, even though IsHighlight allows null.
-            return base.ToString() + " || " + string.Join(" | ", AnnotationText.Select(x => x.ToString()));
+            // A null AnnotationText prints like an empty one, as IsHighlight treats both alike.
+            return base.ToString() + " || " + string.Join(" | ", (AnnotationText ?? Enumerable.Empty<ResultTextPart>()).Select(x => x.ToString()));
         }
     }
 
