@@ -132,9 +132,9 @@ namespace Zenrizo.Localization.Portable.Core
                 // lookup misses.
                 return new Dictionary<string, string>();
             }
-            // Keys compare case-insensitively. Two lookups whose strings differ only in case make
-            // ToDictionary throw.
-            return localizations.ToDictionary(pair => pair.Key.ToCultureIndependentString(), pair => pair.Value, StringComparer.OrdinalIgnoreCase);            
+            // Keys compare case-insensitively. Of two lookups whose strings differ only in case, the
+            // first one is kept.
+            return localizations.GroupBy(pair => pair.Key.ToCultureIndependentString(), StringComparer.OrdinalIgnoreCase).ToDictionary(group => group.Key, group => group.First().Value, StringComparer.OrdinalIgnoreCase);
         }
     }
 }
