@@ -171,6 +171,7 @@ namespace Galnevo.Android
             var start = Java.Lang.JavaSystem.CurrentTimeMillis();
 
             global::Android.Util.Log.Verbose(Tag, "resuming background jobs execution...");
+            backgroundJobsPaused = false;
 
             await System.Threading.Tasks.Task.Run(() =>
             {
