@@ -298,6 +298,10 @@ namespace App.Tests
 
         private static Activity Navigate(GalnevoViews view, BaseArguments arguments)
         {
+            // A view model that 005 keeps from resolving restarts the launch screen with ClearTop, which closes
+            // everything above an earlier MainActivity; so each navigation starts on an empty back stack.
+            Device.Run(() => { foreach (var activity in Device.Activities) activity.Finish(); });
+            Flush();
             var before = Device.Activities;
             Device.Run(() => new StartActivity().NavigateToView(view, arguments));
             Flush();

@@ -173,9 +173,12 @@ namespace Galnevo.Android.BaseMvvm
         {
             base.OnDestroy();
             ClearReferences();
-            // Throws if the view model was never created, for example when SetContentView was
+            // Skipped if the view model was never created, for example when SetContentView was
             // never called or InstantiateViewModel failed.
-            this.ViewModel.Dispose();
+            if (this.ViewModel != null)
+            {
+                this.ViewModel.Dispose();
+            }
             this.ViewModel = null;
         }
 
@@ -313,7 +316,7 @@ namespace Galnevo.Android.BaseMvvm
 
         /// <summary>
         /// The saved language must look like "de-DE": characters 0–1 are the language and 3–4 the
-        /// country. A shorter value makes Substring throw. Only the language part is compared, so a
+        /// country. A value without a country part uses an empty country. Only the language part is compared, so a
         /// country-only difference is not applied.
         /// </summary>
         protected void SetLanguage(bool restart = true)
@@ -322,7 +325,7 @@ namespace Galnevo.Android.BaseMvvm
             // If nothing is saved, the default is built from the current system locale, e.g. "en"
             // + "-" + "US" gives "en-US".
             string currentLanguage = prefs.GetString("appLanguage", (Resources.Configuration.Locale.Language + "-" + Resources.Configuration.Locale.Country));
-            Locale languageLocale = new Locale(currentLanguage.Substring(0, 2), currentLanguage.Substring(3, 2));
+            Locale languageLocale = new Locale(currentLanguage.Substring(0, 2), currentLanguage.Length >= 5 ? currentLanguage.Substring(3, 2) : "");
             string currentLanguageShort = languageLocale.Language;
             string configLanguageShort = this.Resources.Configuration.Locale.Language;
             if (currentLanguageShort != configLanguageShort)
