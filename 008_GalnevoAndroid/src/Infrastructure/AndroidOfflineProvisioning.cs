@@ -318,7 +318,7 @@ namespace Galnevo.Android.Infrastructure
 
         private void ShareFromFile(string bookId, HttpListenerResponse response)
         {
-            using (FileStream fileStream = new FileStream(bookProvider.GetBookFilePath(bookId), FileMode.Open))
+            using (FileStream fileStream = new FileStream(bookProvider.GetBookFilePath(bookId), FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 response.ContentLength64 = fileStream.Length;
                 fileStream.CopyTo(response.OutputStream);
@@ -329,7 +329,7 @@ namespace Galnevo.Android.Infrastructure
         {
             short newestAvailableBookVersion = bookProvider.GetNewestAvailableBookVersion(bookId);
             var storagePathForBook = offlineStorageConfiguration.GetStoragePathForBook(new Guid(bookId), newestAvailableBookVersion);
-            Func<string, Stream> getSourceStream = name => new FileStream(Path.Combine(storagePathForBook, name), FileMode.Open);
+            Func<string, Stream> getSourceStream = name => new FileStream(Path.Combine(storagePathForBook, name), FileMode.Open, FileAccess.Read, FileShare.Read);
 
             var compressFile = new List<string>();
             var files = Directory.GetFiles(storagePathForBook, "*.*", SearchOption.AllDirectories);
