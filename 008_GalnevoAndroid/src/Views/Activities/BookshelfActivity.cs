@@ -706,10 +706,20 @@ namespace Galnevo.Android.Views.Activities
             booksListAdapter.OnItemClicked += HandleBookstemItemClick;
 
             // After each layout pass, the covers for the rows that are now visible are loaded.
-            booksGridView.ViewTreeObserver.GlobalLayout += (sender, args) =>
-                booksGridAdapter.LoadCovers(booksGridView.FirstVisiblePosition, booksGridView.LastVisiblePosition);
-            booksListView.ViewTreeObserver.GlobalLayout += (sender, args) =>
-                booksListAdapter.LoadCovers(booksListView.FirstVisiblePosition, booksListView.LastVisiblePosition);
+            booksGridView.ViewTreeObserver.GlobalLayout -= HandleGridGlobalLayout;
+            booksGridView.ViewTreeObserver.GlobalLayout += HandleGridGlobalLayout;
+            booksListView.ViewTreeObserver.GlobalLayout -= HandleListGlobalLayout;
+            booksListView.ViewTreeObserver.GlobalLayout += HandleListGlobalLayout;
+        }
+
+        private void HandleGridGlobalLayout(object sender, EventArgs args)
+        {
+            booksGridAdapter.LoadCovers(booksGridView.FirstVisiblePosition, booksGridView.LastVisiblePosition);
+        }
+
+        private void HandleListGlobalLayout(object sender, EventArgs args)
+        {
+            booksListAdapter.LoadCovers(booksListView.FirstVisiblePosition, booksListView.LastVisiblePosition);
         }
 
         /// <summary>
