@@ -246,6 +246,11 @@ namespace Galnevo.Android.Views.Components
 
 			Action sendMessage = () =>
 			{
+				if (this.views == null || this.bookshelfViewModel == null || !this.views.ContainsKey(itemPosition))
+				{
+					return;
+				}
+
 				if (moreThenOneBooks)
 				{
 					// A multi-book row counts as currently loaded when any of its books is the one
