@@ -96,12 +96,24 @@ namespace Galnevo.Android.Views.Fragments
 
             // The completion event may be raised off the UI thread, and the dialog and toast must
             // run on it.
-            Activity.RunOnUiThread(() =>
+            var activity = Activity;
+            if (activity == null)
+            {
+                return;
+            }
+
+            activity.RunOnUiThread(() =>
             {
                 waitDialog.HideWait();
 
+                if (e.Error != null || e.Cancelled)
+                {
+                    Log.Error(ClassTag, "download file failed: " + e.Error);
+                    return;
+                }
+
                 Toast.MakeText(
-                    Activity,
+                    activity,
                     lastDownloadedFileName,
                     ToastLength.Short
                 ).Show();
