@@ -19,6 +19,7 @@ namespace Galnevo.Android.Views.Fragments
     public class NoConnectivityDialogFragment : DialogFragment
     {
         private IServerConnectionStateProvider serverConnectionStateProvider;
+        private bool buttonHandlersAttached;
 
         public override void OnCreate(Bundle savedInstanceState)
         {
@@ -43,6 +44,7 @@ namespace Galnevo.Android.Views.Fragments
             builder.SetCancelable(false);
 
             var dialog = builder.Create();
+            buttonHandlersAttached = false;
             return dialog;
         }
 
@@ -60,8 +62,9 @@ namespace Galnevo.Android.Views.Fragments
             // Buttons exist only after the dialog is shown, so they are looked up in OnStart
             // rather than OnCreateDialog.
             var currentDialog = (AlertDialog)Dialog;
-            if (currentDialog != null)
+            if (currentDialog != null && !buttonHandlersAttached)
             {
+                buttonHandlersAttached = true;
                 var negativeButton = currentDialog.GetButton((int)DialogButtonType.Negative);
                 var positiveButton = currentDialog.GetButton((int)DialogButtonType.Positive);
 
