@@ -269,7 +269,7 @@ namespace Galnevo.PCL.ViewModels
 
         public IInformationDialog InformationDialog { get; set; }
 
-        public IEnumerable<SearchResult> LastAnnotationSearchResult { get; set; }
+        public IEnumerable<AnnotationSearchResult> LastAnnotationSearchResult { get; set; }
 
         public IEnumerable<SearchResult> LastContentSearchResult { get; set; }
 

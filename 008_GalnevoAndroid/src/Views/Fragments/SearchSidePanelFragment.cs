@@ -169,7 +169,7 @@ namespace Galnevo.Android.Views.Fragments
 
                 if (readerViewModel.LastAnnotationSearchResult != null)
                 {
-                    expandableReaderNotesListAdapter.UpdateList(ExpandableListParentItem.ConvertToReaderParentItems(readerViewModel.LastAnnotationSearchResult, readerViewModel.GetTitleForChapter,
+                    expandableReaderNotesListAdapter.UpdateList(ExpandableListParentItem.ConvertToReaderParentItemsNotes(readerViewModel.LastAnnotationSearchResult, readerViewModel.GetTitleForChapter,
                                                                                                                         MarkedStartTag, MarkedEndTag));
                     tabNotesButton.Text = Resources.GetString(Resource.String.notes) + " (" + readerViewModel.LastAnnotationSearchResult.Count() + ")";
                 }
@@ -308,8 +308,17 @@ namespace Galnevo.Android.Views.Fragments
                 }
 
                 // process and display search results on the UI tread
-                Activity.RunOnUiThread(() =>
+                var activity = Activity;
+                if (activity == null)
                 {
+                    return;
+                }
+                activity.RunOnUiThread(() =>
+                {
+                    if (View == null)
+                    {
+                        return;
+                    }
                     tabBookButton.Text = Resources.GetString(Resource.String.book) + " (" + bookItemsCount + ")";
                     expandableReaderBookListAdapter.UpdateList(readerParentItemsBook);
 
