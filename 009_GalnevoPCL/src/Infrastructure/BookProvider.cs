@@ -91,13 +91,13 @@ namespace Galnevo.PCL.Infrastructure
             }
 
             // check if not downloading
-            if (!bookIdToDownloadIdMap.ContainsKey(bookshelfBookId))
+            int downloadId;
+            if (!bookIdToDownloadIdMap.TryGetValue(bookshelfBookId, out downloadId))
             {
                 return BookState.NotDownloaded;
             }
 
             // check if currently downloading
-            int downloadId = bookIdToDownloadIdMap[bookshelfBookId];
             // This check and the lookup above run without the mutex, unlike the removal below.
             if (downloadManager.IsDownloading(downloadId))
             {
@@ -110,10 +110,14 @@ namespace Galnevo.PCL.Infrastructure
             {
                 mapSyncMutes.WaitOne();
                 released = false;
-                // Remove the reverse entry first, while the forward entry still supplies its
-                // download id.
-                downloadIdToBookIdMap.Remove(bookIdToDownloadIdMap[bookshelfBookId]);
-                bookIdToDownloadIdMap.Remove(bookshelfBookId);
+                // Remove the pair only if the forward entry still holds the same download id.
+                int currentDownloadId;
+                if (bookIdToDownloadIdMap.TryGetValue(bookshelfBookId, out currentDownloadId) &&
+                    currentDownloadId == downloadId)
+                {
+                    downloadIdToBookIdMap.Remove(downloadId);
+                    bookIdToDownloadIdMap.Remove(bookshelfBookId);
+                }
                 // Released here so the finally block does not release a second time.
                 mapSyncMutes.ReleaseMutex();
                 released = true;
