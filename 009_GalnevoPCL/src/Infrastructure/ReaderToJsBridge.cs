@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Zenrizo.BRAVITOR.Clients.Core.JsBridge;
@@ -248,14 +249,14 @@ namespace Galnevo.PCL.Infrastructure
 
 			var pointStrings = positions.Split(';');
 			// Needs at least four ';'-separated values or indexing throws. float.Parse uses the
-			// current culture, so the page's decimal separator must match it.
+			// invariant culture, so the page's dot decimal separator is read on every device.
 			var topLeft = new[] {
-				float.Parse(pointStrings[0]),
-				float.Parse(pointStrings[1]) };
+				float.Parse(pointStrings[0], CultureInfo.InvariantCulture),
+				float.Parse(pointStrings[1], CultureInfo.InvariantCulture) };
 
 			var bottomRight = new[] {
-				float.Parse(pointStrings[2]),
-				float.Parse(pointStrings[3]) };
+				float.Parse(pointStrings[2], CultureInfo.InvariantCulture),
+				float.Parse(pointStrings[3], CultureInfo.InvariantCulture) };
 
 			// A selection that yields NaN for any corner is dropped, so SelectionEnded never
 			// receives NaN coordinates.
