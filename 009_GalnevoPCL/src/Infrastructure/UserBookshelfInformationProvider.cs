@@ -120,10 +120,20 @@ namespace Galnevo.PCL.Infrastructure
 			// differ from the previous fetch, so an unchanged shelf does not reopen a book.
 			if (ContainsChangesSinceLastFetch(userBookshelfInformation))
 			{
-				BookshelfViewModel.TriggerOnBookshelfIsEmpty(!ContainsBooks(userBookshelfInformation));
-				SortUserBookshelfInformation(userBookshelfInformation, BookshelfViewModel.CurrentBookstemOrderType);
-				OpenBookIfLastSeenOnReader();
-				BookshelfViewModel.TriggerOnUserBookshelfInformationAvailable();
+				try
+				{
+					BookshelfViewModel.TriggerOnBookshelfIsEmpty(!ContainsBooks(userBookshelfInformation));
+					SortUserBookshelfInformation(userBookshelfInformation, BookshelfViewModel.CurrentBookstemOrderType);
+					OpenBookIfLastSeenOnReader();
+					BookshelfViewModel.TriggerOnUserBookshelfInformationAvailable();
+				}
+				catch
+				{
+					// Clears the stored ids so the next attempt processes this shelf again.
+					bookIdsFromLastBookshelfLoad = null;
+					categoryIdsFromLastBookshelfLoad = null;
+					throw;
+				}
 			}
 		}
 
