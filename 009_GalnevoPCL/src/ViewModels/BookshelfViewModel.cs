@@ -393,11 +393,10 @@ namespace Galnevo.PCL.ViewModels
 
             set
             {
-                // Only an upper bound is checked. A negative value fails the Count check silently
-                // and then throws when used as an index. Any index at or past Count clears the
+                // Both bounds are checked. A negative value or any index at or past Count clears the
                 // selection, so the getter falls back to 0.
                 if (OrderedUserBookshelfInformation != null && OrderedUserBookshelfInformation.Categories != null &&
-                    OrderedUserBookshelfInformation.Categories.Count > value)
+                    value >= 0 && OrderedUserBookshelfInformation.Categories.Count > value)
                 {
                     selectedCategoryId = OrderedUserBookshelfInformation.Categories[value].CategoryId.ToString();
                 }
