@@ -103,21 +103,30 @@ namespace Galnevo.PCL.ViewModels
           OnReplaceDevice(device,
           async () =>
           {
-            DeviceActivationStatus result = await deviceManager.ActivateCurrentDeviceAsync(device.EnvironmentIdentifier);
-            // The status is stored before it is checked, so a failed result also overwrites the
-            // earlier stored value.
-            memoryStorage.AddOrUpdate("ActivationStatus", result);
+            try
+            {
+              DeviceActivationStatus result = await deviceManager.ActivateCurrentDeviceAsync(device.EnvironmentIdentifier);
+              // The status is stored before it is checked, so a failed result also overwrites the
+              // earlier stored value.
+              memoryStorage.AddOrUpdate("ActivationStatus", result);
 
-            if (result != DeviceActivationStatus.Activated)
-            {
-              OnDeviceReplaceError();
+              if (result != DeviceActivationStatus.Activated)
+              {
+                OnDeviceReplaceError();
+              }
+              else
+              {
+                // A successful replacement activates this device, so the session switches to offline
+                // reading (false) before going to the bookshelf.
+                sessionService.SetOnlineReadingSessionMode(false);
+                NavigateToView(GalnevoViews.Bookshelf, null, true, true);
+              }
             }
-            else
+            catch (Exception ex)
             {
-              // A successful replacement activates this device, so the session switches to offline
-              // reading (false) before going to the bookshelf.
-              sessionService.SetOnlineReadingSessionMode(false);
-              NavigateToView(GalnevoViews.Bookshelf, null, true, true);
+              logger.Error("While replaxi an Exception occured", ex);
+              crashReportManager.SendException(ex, null);
+              OnGenericError();
             }
           });
         }
