@@ -126,7 +126,12 @@ namespace Galnevo.PCL.ViewModels
                 {
                     NoNewsAvailable();
                 }
-            });
+            }).ContinueWith(t =>
+            {
+                OnOffline();
+                logger.Error("An error occured in FillNews", t.Exception.GetBaseException());
+                crashReportManager.SendException(t.Exception.GetBaseException());
+            }, TaskContinuationOptions.OnlyOnFaulted);
             // Every call waits the full ten seconds, even when the news arrived earlier, before
             // deciding whether to retry.
             await Task.Delay(10000);
