@@ -175,13 +175,13 @@ namespace Galnevo.PCL.ViewModels
             set
             {
                 this.bookOpeningResult = value;
-                // Assigning the result starts loading the local user settings in the background
-                // without awaiting it, so ProcessBookOpeningResult and the bridge handler may run
-                // before LocalUserSettings and the filter flags are set.
+                // Assigning the result starts loading the local user settings in the background;
+                // ProcessBookOpeningResult awaits that load before the first chapter is loaded.
+                this.prepareBookTask = this.PrepareBookAsync();
                 this.ActionTrigger.FireAndForget(
                     async () =>
                         {
-                            await this.PrepareBookAsync();
+                            await this.prepareBookTask;
                         },
                     "Preparing book");
             }
@@ -333,13 +333,18 @@ namespace Galnevo.PCL.ViewModels
                 this.ChangeAnnotationVisibility();
                 this.OnShowAnnotationToggle();
 
-                // The synchronous lock blocks the calling thread until any running user content
-                // update has released the mutex; the merge publishes with fire-and-forget so the
-                // lock is not held across the web view call.
-                using (this.userContentMutex.Lock())
-                {
-                    this.TriggerAnnotationsMerge(true);
-                }
+                // The merge runs asynchronously once any running user content update has released
+                // the mutex, so the calling thread is not blocked; the merge publishes with
+                // fire-and-forget so the lock is not held across the web view call.
+                this.ActionTrigger.FireAndForget(
+                    async () =>
+                        {
+                            using (await this.userContentMutex.LockAsync())
+                            {
+                                this.TriggerAnnotationsMerge(true);
+                            }
+                        },
+                    "Merge annotations after filter change");
             }
         }
 
@@ -353,7 +358,7 @@ namespace Galnevo.PCL.ViewModels
             set
             {
                 // Only this setter catches exceptions; the classmate and trainer setters let
-                // failures in the merge propagate to the caller.
+                // failures propagate to the caller.
                 try
                 {
                     if (this.showOwnAnnotations == value)
@@ -370,10 +375,15 @@ namespace Galnevo.PCL.ViewModels
                     this.ChangeAnnotationVisibility();
                     this.OnShowAnnotationToggle();
 
-                    using (this.userContentMutex.Lock())
-                    {
-                        this.TriggerAnnotationsMerge(true);
-                    }
+                    this.ActionTrigger.FireAndForget(
+                        async () =>
+                            {
+                                using (await this.userContentMutex.LockAsync())
+                                {
+                                    this.TriggerAnnotationsMerge(true);
+                                }
+                            },
+                        "Merge annotations after filter change");
                 }
                 catch (Exception ex)
                 {
@@ -405,10 +415,15 @@ namespace Galnevo.PCL.ViewModels
                 this.ChangeAnnotationVisibility();
                 this.OnShowAnnotationToggle();
 
-                using (this.userContentMutex.Lock())
-                {
-                    this.TriggerAnnotationsMerge(true);
-                }
+                this.ActionTrigger.FireAndForget(
+                    async () =>
+                        {
+                            using (await this.userContentMutex.LockAsync())
+                            {
+                                this.TriggerAnnotationsMerge(true);
+                            }
+                        },
+                    "Merge annotations after filter change");
             }
         }
 
@@ -781,22 +796,31 @@ namespace Galnevo.PCL.ViewModels
         /// Process the bookOpeningResult
         private async void ProcessBookOpeningResult()
         {
-            this.bookChapterCount = this.BookOpeningResult.Book.Chapters.Count;
-            this.bookVersion = this.BookOpeningResult.Book.BookVersion;
-            this.BookGuid = this.BookOpeningResult.Book.Id;
+            try
+            {
+                await this.prepareBookTask;
 
-            // get the users reading settings for the current opened book
-            var bookUserSettingsSerivce = ServiceLocator.Container.GetInstance<IBookUserSettingsService>();
-            var localBookUserSettings = await bookUserSettingsSerivce.GetBookUserSettingsOrDefaultAsync();
-            this.OnBookLoaded();
+                this.bookChapterCount = this.BookOpeningResult.Book.Chapters.Count;
+                this.bookVersion = this.BookOpeningResult.Book.BookVersion;
+                this.BookGuid = this.BookOpeningResult.Book.Id;
 
-            // A missing or non-positive stored chapter falls back to chapter 1, e.g. null or 0
-            // both give 1.
-            var chapterNumber = Math.Max(localBookUserSettings.ChapterNumber ?? 1, 1);
-            await this.LoadChapter(chapterNumber);
-            // Jumps to the stored element only after the chapter has loaded; a null element id
-            // leaves the position at the chapter start.
-            await this.GoTo(localBookUserSettings.CurrentElementId);
+                // get the users reading settings for the current opened book
+                var bookUserSettingsSerivce = ServiceLocator.Container.GetInstance<IBookUserSettingsService>();
+                var localBookUserSettings = await bookUserSettingsSerivce.GetBookUserSettingsOrDefaultAsync();
+                this.OnBookLoaded();
+
+                // A missing or non-positive stored chapter falls back to chapter 1, e.g. null or 0
+                // both give 1.
+                var chapterNumber = Math.Max(localBookUserSettings.ChapterNumber ?? 1, 1);
+                await this.LoadChapter(chapterNumber);
+                // Jumps to the stored element only after the chapter has loaded; a null element id
+                // leaves the position at the chapter start.
+                await this.GoTo(localBookUserSettings.CurrentElementId);
+            }
+            catch (Exception e)
+            {
+                this.HandleFatalError(this.LocalizationProvider.GetLocalizedTextByName("AppError_OpenBookUnknownErrorTitle_Text"), e);
+            }
         }
 
         public void PauseReceiveUserContentTimer()
@@ -1380,6 +1404,8 @@ namespace Galnevo.PCL.ViewModels
         #region private_fields
 
         private int bookChapterCount = -1;
+
+        private Task prepareBookTask = Task.FromResult(0);
 
         private short bookVersion = -1;
 
