@@ -79,9 +79,8 @@ namespace Zenrizo.BRAVITOR.Clients.Core.WebServiceClients.Internal
             httpClient.DefaultRequestHeaders.Add("BRAVITOR-ClientName", applicationInformation.ClientName);
 
             var language = currentLanguageProvider.GetCurrentCulture();
-            // The header name comes from HttpRequestHeader.AcceptLanguage.ToString(), the enum
-            // member name, and the value from the culture's ToString().
-            httpClient.DefaultRequestHeaders.Add(HttpRequestHeader.AcceptLanguage.ToString(), language.ToString());
+            // Sends the culture's ToString(), for example "de-DE", as Accept-Language.
+            httpClient.DefaultRequestHeaders.Add("Accept-Language", language.ToString());
         }
 
         /// <summary>
