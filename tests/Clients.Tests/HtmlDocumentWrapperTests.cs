@@ -47,6 +47,7 @@ namespace Clients.Tests
 		[Theory]
 		[InlineData("<p>no body</p>", "<p>no body</p>")] // without the tag the insert is dropped
 		[InlineData("<body><script>\n// </body>\n</script></body>", "<body><script>\n// </body>\n</script><i/></body>")] // a tag in a // comment line is skipped
+		[InlineData("<body><a href=\"http://x.de/\">x</a></body>", "<body><a href=\"http://x.de/\">x</a><i/></body>")] // a link's // opens no comment
 		public void OnlyARealTagTakesTheContent(string page, string expected)
 		{
 			wrapper.LoadHtmlDocument(page);
@@ -58,6 +59,7 @@ namespace Clients.Tests
 
 		[Theory]
 		[InlineData("<img alt=\"x\" src='images/a.png'>", "<img alt=\"x\" src=\"local/b/1/a.png\">")]
+		[InlineData("<img src=\"a.png\">", "<img src=\"local/b/1/a.png\">")]
 		[InlineData("<IMG src=\"\">", "<IMG src=\"\">")] // an empty source stays untouched
 		[InlineData("<image src=\"a.png\">", "<image src=\"a.png\">")]
 		public async Task ImageSourcesPointToTheImageServer(string page, string expected)

@@ -155,6 +155,18 @@ namespace Clients.Tests
 			Assert.Equal("abc", requestHeaders["Authorization"]);
 			Assert.Equal("tenant1", requestHeaders["TenantId"]);
 			Assert.Equal("Test", requestHeaders["BRAVITOR-ClientName"]);
+			Assert.Equal("de-DE", requestHeaders["Accept-Language"]);
+		}
+
+		[Fact]
+		public async Task AFileThatTheServerFailsToGiveDownloadsAsNull()
+		{
+			status = 404;
+
+			Task<byte[]> download = new HttpFileDownloader(new FakeEnvironment(), new NullLogger()).Download(url);
+			await Wait.Within(download);
+
+			Assert.Null(download.Result);
 		}
 
 		[Fact]

@@ -182,7 +182,7 @@ namespace Jobs.Tests
 			App.On<TextView>(Resource.Id.BookInfo_Abstract, v => Assert.Equal("A book to read in tests.", v.Text));
 		}
 
-		/// <summary>The server has two files for BP-2; the trainers' one is not for anna. A tap on a file downloads it.</summary>
+		/// <summary>The server has two files for BP-2; the trainers' one is not for anna. A tap on a file downloads it; one that the server fails to give is not reported as saved.</summary>
 		[Fact]
 		public void TheFilesPanelListsTheServersAdditionalFilesOfTheBook()
 		{
@@ -199,6 +199,21 @@ namespace Jobs.Tests
 			}));
 
 			var downloaded = Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads).ToString(), "formulas.txt");
+			var served = Path.Combine(app.ServerFiles, "formulas.txt");
+			var bytes = File.ReadAllBytes(served);
+			File.Delete(served);
+			try
+			{
+				// A file that the server fails to give is not reported as saved.
+				App.On<ListView>(Resource.Id.Additional_Files_ListView, v => v.PerformItemClick(null, 0, 0));
+				App.WaitFor(() => Device.Run(() => AndroidHUD.AndHUD.Shared.CurrentStatus) == null);
+				Assert.NotEqual("formulas.txt", Device.LastToast);
+			}
+			finally
+			{
+				File.WriteAllBytes(served, bytes);
+			}
+
 			File.Delete(downloaded);
 			App.On<ListView>(Resource.Id.Additional_Files_ListView, v => v.PerformItemClick(null, 0, 0));
 			App.WaitFor(() => Device.LastToast == "formulas.txt");
