@@ -1,4 +1,4 @@
-// Stand-in for the BRAVITOR backend server: the HTTP/JSON API that the client core (001) calls, written from the
+// Stand-in for the BRAVITOR backend server: the HTTP/JSON API that the client core (Zenrizo.BRAVITOR.Clients.Core) calls, written from the
 // client's own calls (WebServiceClients, OnlineServices), with only the endpoints the client uses. Its state is
 // loaded from data.json at start, kept in memory and changed by the calls. It does no crypto: passwords are compared
 // as stored, licence passphrases and the files in data/ are handed out as they lie.
@@ -25,7 +25,7 @@ if (string.IsNullOrEmpty(builder.Configuration["urls"]))
     builder.WebHost.UseUrls("http://127.0.0.1:12346");
 }
 
-// The client reads the PascalCase names of its DTOs (Newtonsoft, 004 JsonNetJsonConverter).
+// The client reads the PascalCase names of its DTOs (Newtonsoft, JsonNetJsonConverter).
 builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamingPolicy = null);
 var app = builder.Build();
 

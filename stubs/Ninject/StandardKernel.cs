@@ -1,5 +1,5 @@
 // Stand-in for Ninject: a small dependency-injection container (StandardKernel) behind the API in Syntax.cs,
-// written from what 008 NinjectSetup, 009 NinjectKernelWrapper and 001 DependencySetup need.
+// written from what NinjectSetup, NinjectKernelWrapper and DependencySetup need.
 namespace Ninject
 {
     using System;

@@ -1,4 +1,4 @@
-// Stand-in for Ninject: the public surface that 008 NinjectSetup and 009 NinjectKernelWrapper call
+// Stand-in for Ninject: the public surface that NinjectSetup and NinjectKernelWrapper call
 // (kernel, settings, binding syntax, activation context, components). The container is in StandardKernel.cs.
 namespace Ninject
 {

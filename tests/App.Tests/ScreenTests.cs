@@ -27,8 +27,8 @@ using State = Galnevo.PCL.Infrastructure.BookProvider.BookState;
 namespace App.Tests
 {
     /// <summary>
-    /// Screen rules reachable without 005: the app is started once on the Android stand-in (MainActivity stops
-    /// at the first 005-backed service, after the container is set up); every view model of a screen needs 005,
+    /// Screen rules reachable without the crypto: the app is started once on the Android stand-in (MainActivity stops
+    /// at the first crypto-backed service, after the container is set up); every view model of a screen needs the crypto,
     /// so screens are driven on instances that are not launched, or launched only as far as their OnCreate gets.
     /// </summary>
     public class ScreenTests
@@ -298,7 +298,7 @@ namespace App.Tests
 
         private static Activity Navigate(GalnevoViews view, BaseArguments arguments)
         {
-            // A view model that 005 keeps from resolving restarts the launch screen with ClearTop, which closes
+            // A view model that the crypto keeps from resolving restarts the launch screen with ClearTop, which closes
             // everything above an earlier MainActivity; so each navigation starts on an empty back stack.
             Device.Run(() => { foreach (var activity in Device.Activities) activity.Finish(); });
             Flush();

@@ -32,9 +32,9 @@ namespace Jobs.Tests
 	}
 
 	/// <summary>
-	/// The program as Android starts it (its MainActivity stops at 005's crypto, before the rest of
+	/// The program as Android starts it (its MainActivity stops at the crypto, before the rest of
 	/// its OnCreate, which this fixture then runs), then the program's own
-	/// container with only the four 005-backed services bound to <see cref="TestCrypto"/>, and the server
+	/// container with only the four crypto-backed services bound to <see cref="TestCrypto"/>, and the server
 	/// stand-in on 127.0.0.1:12346, where the client's DEV configuration points, with a copy of its data
 	/// and the book files built by <see cref="Books"/>. The Android stand-in's data
 	/// folder, which holds the app's storage root, is a fresh temporary folder.

@@ -1,4 +1,4 @@
-// Test double for the four services that 005's crypto backs (it cannot run: its embedded resources are
+// Test double for the four services that the crypto (Zenrizo.BRAVITOR.Crypto) backs (it cannot run: its embedded resources are
 // absent). Only tests bind it, on top of the program's own container; it hides nothing: data passes through
 // unchanged and hashes are plain SHA-256/MD5.
 using System;
