@@ -333,18 +333,9 @@ namespace Galnevo.PCL.ViewModels
                 this.ChangeAnnotationVisibility();
                 this.OnShowAnnotationToggle();
 
-                // The merge runs asynchronously once any running user content update has released
-                // the mutex, so the calling thread is not blocked; the merge publishes with
-                // fire-and-forget so the lock is not held across the web view call.
-                this.ActionTrigger.FireAndForget(
-                    async () =>
-                        {
-                            using (await this.userContentMutex.LockAsync())
-                            {
-                                this.TriggerAnnotationsMerge(true);
-                            }
-                        },
-                    "Merge annotations after filter change");
+                // The merge publishes with fire-and-forget, so the lock is not held across the web
+                // view call.
+                this.MergeAnnotationsAfterFilterChange();
             }
         }
 
@@ -375,15 +366,7 @@ namespace Galnevo.PCL.ViewModels
                     this.ChangeAnnotationVisibility();
                     this.OnShowAnnotationToggle();
 
-                    this.ActionTrigger.FireAndForget(
-                        async () =>
-                            {
-                                using (await this.userContentMutex.LockAsync())
-                                {
-                                    this.TriggerAnnotationsMerge(true);
-                                }
-                            },
-                        "Merge annotations after filter change");
+                    this.MergeAnnotationsAfterFilterChange();
                 }
                 catch (Exception ex)
                 {
@@ -415,15 +398,7 @@ namespace Galnevo.PCL.ViewModels
                 this.ChangeAnnotationVisibility();
                 this.OnShowAnnotationToggle();
 
-                this.ActionTrigger.FireAndForget(
-                    async () =>
-                        {
-                            using (await this.userContentMutex.LockAsync())
-                            {
-                                this.TriggerAnnotationsMerge(true);
-                            }
-                        },
-                    "Merge annotations after filter change");
+                this.MergeAnnotationsAfterFilterChange();
             }
         }
 
@@ -867,6 +842,23 @@ namespace Galnevo.PCL.ViewModels
                 // UserContentUpdateInterval seconds (15 s) and reports errors through LogError.
                 this.userContentTimer = this.timerFactory.CreateTimer(this.RetrieveUserContentUpdate, TimeSpan.FromSeconds(UserContentUpdateInterval), this.LogError);
             }
+        }
+
+        /// <summary>
+        /// The merge runs asynchronously once any running user content update has released the
+        /// mutex, so the calling thread is not blocked.
+        /// </summary>
+        private void MergeAnnotationsAfterFilterChange()
+        {
+            this.ActionTrigger.FireAndForget(
+                async () =>
+                    {
+                        using (await this.userContentMutex.LockAsync())
+                        {
+                            this.TriggerAnnotationsMerge(true);
+                        }
+                    },
+                "Merge annotations after filter change");
         }
 
         /// Merges the classmateAnnotations and ownAnnotations and sorts them ascending after ChapterNumber and StartId
